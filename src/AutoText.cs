@@ -28,17 +28,18 @@ public class AutoText : MonoBehaviour {
         {
             text.font.GetCharacterInfo(temp[i], out a, text.fontSize);
             weight += a.advance;
-            // Once the running width passes the limit, it restarts from zero, not from the
-            // overflowing glyph's advance.
+            // Once the running width passes the limit, the overflowing glyph starts the next line,
+            // so the width restarts from its advance.
             if (weight > maxWeight)
             {
-                weight = 0;
+                weight = a.advance;
                 if (isCharBase(temp[i]))
                 {
                     temp.Insert(i - 2, ' ');
                 }
             }
         }
+        text.text = new string(temp.ToArray());
     }
     
     

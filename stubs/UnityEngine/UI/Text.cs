@@ -1,0 +1,33 @@
+// A plain stand-in for Unity's UI Text (not Unity's code): it holds the text; the host prints it.
+namespace UnityEngine.UI
+{
+    public class Text : Graphic
+    {
+        private static Font s_DefaultFont;
+
+        public string text = "";
+        public int fontSize = 14;
+        public FontStyle fontStyle = FontStyle.Normal;
+
+        private Font m_Font;
+
+        // A shared default font when none is set.
+        public Font font
+        {
+            get
+            {
+                if (m_Font != null)
+                {
+                    return m_Font;
+                }
+                if (s_DefaultFont == null)
+                {
+                    s_DefaultFont = new Font();
+                    s_DefaultFont.name = "Default";
+                }
+                return s_DefaultFont;
+            }
+            set { m_Font = value; }
+        }
+    }
+}
