@@ -92,6 +92,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The live objects of type T (components on active objects), as Unity's.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return FindAll<T>().ToArray();
+        }
+
         /// <summary>Components of type T on live scene objects that are active in the hierarchy.</summary>
         internal static List<T> FindAll<T>() where T : class
         {

@@ -16,6 +16,17 @@ public abstract class GameTest : IDisposable
         PlayerLoop.errors.Clear();
         Application.persistentDataPath = saveDir;
         Time.timeScale = 1;
+        // A test is a new run of the game: its static state starts as at launch.
+        PlanMgr.personSwitch = true;
+        PlanMgr.generateStart = false;
+        PlanMgr.generateThiefStart = true;
+        PlanMgr.isSuperDancing = false;
+        PlanMgr.allDouble = false;
+        PlanMgr.isMorePeople = false;
+        DayNightMgr.getCount = new long[2];
+        UnityCall.Instance.ready = true;
+        UnityCall.Instance.events.Clear();
+        UnityEngine.Random.InitState(1);
     }
 
     protected static void Frames(int count, float dt = 1 / 60f)

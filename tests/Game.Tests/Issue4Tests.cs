@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The start: the launch scene, then the main scene, as examples/Play runs them.</summary>
+public class Issue4Tests : GameTest
+{
+    [Fact]
+    public void LaunchFadesOutThenShowsTheMainScene()
+    {
+        Host.Boot(saveDir, true);
+        Image load = Object.FindObjectsOfType<Lauch>()[0].GetComponent<Image>();
+        Host.Run(0.5f);
+        Assert.InRange(load.color.a, 0.01f, 0.99f);
+        Assert.Equal("Launch", SceneManager.GetActiveScene().name);
+
+        Host.Run(0.6f);
+        Assert.Equal("UI", SceneManager.GetActiveScene().name);
+        Assert.NotNull(PlanMgr.Instance);
+        Assert.Empty(PlayerLoop.errors);
+    }
+
+    [Fact]
+    public void FirstStartMakesSixPlotsWithTheFirstForSale()
+    {
+        Host.Boot(saveDir);
+        Assert.Equal(6, PlanMgr.Instance.grounds.Count);
+        Assert.Equal(new[] { 1, 0, 0, 0, 0, 0 }, PlanMgr.Instance.grounds.ConvertAll(g => g.groundState));
+        long price = System.Convert.ToInt64(ProtobufMsg.Instance.house.Items[0].NeedGold);
+        Assert.Equal(price + 100, GameData.Instance.GetMoney(MoneyType.Gold));
+        Assert.Contains("UIMain", Host.Show());
+        Assert.Empty(PlayerLoop.errors);
+    }
+
+    [Fact]
+    public void ASecondStartRestoresABoughtPlot()
+    {
+        Host.Boot(saveDir);
+        UIRoot.Instance.uiLandLock.Init(0);
+        UIRoot.Instance.uiLandLock.Buy();
+        long gold = GameData.Instance.GetMoney(MoneyType.Gold);
+        PlayerLoop.Quit();
+
+        PlayerLoop.Clear();
+        Host.Boot(saveDir);
+        Assert.Equal(2, PlanMgr.Instance.grounds[0].groundState);
+        Assert.Equal(1, PlanMgr.Instance.grounds[1].groundState);
+        Assert.Equal(gold, GameData.Instance.GetMoney(MoneyType.Gold));
+    }
+}
