@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,24 +22,158 @@ public class UIMain : UIBase
     public bool isBonus;
     public bool canShow;
 
-    void Update() { } // issue 5
+    public GameObject achieveRed;
+    public GameObject taskRed;
+    // The bonus (super show) offer comes back every bonusTime seconds while it may show.
+    public float bonusTime = 60;
+    float bonusCount;
+    float achieveCount;
 
-    public void Init() { } // issue 5
-    public void UpdateMoney() { } // issue 5
-    public void UpdateUIGetSecond(int num) { } // issue 5
-    public void MoveSwitchOnCilck() { } // issue 5
-    public void UpdateEraningText(float earning) { } // issue 5
-    public void MoneyEffect() { } // issue 5
-    public void SaleUpdate(float progress) { } // issue 5
-    public void SaleText(float second) { } // issue 5
-    public void SaleEnd() { } // issue 5
-    public void MorePeopleUpdate(float progress) { } // issue 5
-    public void MorePeopleText(float second) { } // issue 5
-    public void MorePeopleEnd() { } // issue 5
-    public void CarPeople() { } // issue 5
-    public void GuideCarPeople() { } // issue 5
-    public void SuperBack() { } // issue 5
-    public void TaskGet(bool complete) { } // issue 5
-    public void UpdateAchieveRed(bool red) { } // issue 5
-    public void Watch(int type) { } // issue 5
+    void Update()
+    {
+        canShow = !GameData.Instance.Lock(5) && !PlanMgr.isSuperDancing;
+        if (canShow && !isBonus)
+        {
+            bonusCount += Time.deltaTime;
+            if (bonusCount >= bonusTime)
+            {
+                bonusCount = 0;
+                isBonus = true;
+                bonusParent.gameObject.SetActive(true);
+            }
+        }
+        achieveCount += Time.deltaTime;
+        if (achieveCount >= 1)
+        {
+            achieveCount = 0;
+            UIRoot.Instance.uiAchievement.UpdateAchieveCanGet();
+        }
+    }
+
+    /// <summary>
+    /// getSecond holds a plain int, since PlanMgr.UpdateGetSecond parses it back.
+    /// </summary>
+    public void Init()
+    {
+        UpdateUIGetSecond(0);
+        UpdateMoney();
+        UpdateEraningText(PlanMgr.Instance.GetEarning());
+        isBonus = false;
+        bonusParent.gameObject.SetActive(false);
+        SaleEnd();
+        MorePeopleEnd();
+    }
+
+    public void UpdateMoney()
+    {
+        gold.text = GameData.Instance.GetMoney(MoneyType.Gold).GetLongString();
+        diamond.text = GameData.Instance.GetMoney(MoneyType.Diamond).GetLongString();
+        smile.text = GameData.Instance.GetMoney(MoneyType.Smile).GetLongString();
+    }
+
+    public void UpdateUIGetSecond(int num)
+    {
+        getSecondNum = num;
+        getSecond.text = num.ToString();
+    }
+
+    public void MoveSwitchOnCilck()
+    {
+        PlanMgr.Instance.moveSwitch = !PlanMgr.Instance.moveSwitch;
+        PlanMgr.Instance.UpdateMoveState();
+    }
+
+    /// <summary>The earning multiplier, e.g. "x1.5".</summary>
+    public void UpdateEraningText(float earning)
+    {
+        earningText.text = "x" + earning;
+    }
+
+    /// <summary>The earning text swells and shrinks back.</summary>
+    public void MoneyEffect()
+    {
+        Transform t = earningText.transform;
+        t.localScale = Vector3.one * 1.5f;
+        DOTween.To(() => t.localScale.x, v => t.localScale = Vector3.one * v, 1f, 0.5f);
+    }
+
+    public void SaleUpdate(float progress)
+    {
+        saleProgress.fillAmount = progress;
+    }
+
+    public void SaleText(float second)
+    {
+        saleText.text = TimeText(second);
+    }
+
+    public void SaleEnd()
+    {
+        saleProgress.fillAmount = 0;
+        saleText.text = "";
+    }
+
+    public void MorePeopleUpdate(float progress)
+    {
+        morePeople.fillAmount = progress;
+    }
+
+    public void MorePeopleText(float second)
+    {
+        morePeopleText.text = TimeText(second);
+    }
+
+    public void MorePeopleEnd()
+    {
+        morePeople.fillAmount = 0;
+        morePeopleText.text = "";
+    }
+
+    // 75.4 -> "01:15"
+    string TimeText(float second)
+    {
+        int s = (int)second;
+        return (s / 60).ToString("00") + ":" + (s % 60).ToString("00");
+    }
+
+    public void CarPeople()
+    {
+        PlanMgr.Instance.PeopleDriveCar();
+        PlanMgr.Instance.MorePeople();
+    }
+
+    /// <summary>The car-people guide gives the car people without a video.</summary>
+    public void GuideCarPeople()
+    {
+        CarPeople();
+    }
+
+    public void SuperBack()
+    {
+        isBonus = false;
+        bonusParent.gameObject.SetActive(false);
+        UIRoot.Instance.Open(UIRoot.Instance.uiSuper);
+    }
+
+    public void TaskGet(bool complete)
+    {
+        taskRed.SetActive(complete);
+    }
+
+    public void UpdateAchieveRed(bool red)
+    {
+        achieveRed.SetActive(red);
+    }
+
+    /// <summary>
+    /// A rewarded video, then the reward of type (1 money car, 2 black car, 3 super show,
+    /// 4 all-double sale); with no video ready the tip 163.
+    /// </summary>
+    public void Watch(int type)
+    {
+        UnityCall.Instance.RewardVedio(() => PlanMgr.Instance.WatchedCallBack(type), null, () =>
+        {
+            UIRoot.Instance.uiTip.Tip(LanguageMgr.Instance.GetById(163));
+        });
+    }
 }

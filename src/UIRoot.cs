@@ -29,7 +29,28 @@ public class UIRoot : MonoBehaviour
 
     public bool CanMoveCamera() { return canMoveCamera; }
 
-    public void Open(UIBase ui) { } // issue 5
+    public void Open(UIBase ui)
+    {
+        ui.gameObject.SetActive(true);
+        canMoveCamera = false;
+        ui.Open();
+    }
 
-    public void Close(UIBase ui, bool updateGuide = true, bool playSound = true) { } // issue 5
+    /// <summary>
+    /// Frees the camera even if another screen is still open; the feature guides check
+    /// canMoveCamera, so they open only once no screen blocks it.
+    /// </summary>
+    public void Close(UIBase ui, bool updateGuide = true, bool playSound = true)
+    {
+        ui.gameObject.SetActive(false);
+        canMoveCamera = true;
+        if (playSound)
+        {
+            SoundMgr.Instance.PlaySound(ProtobufMsg.Instance.sound.Items[2].ID);
+        }
+        if (updateGuide)
+        {
+            PlanMgr.Instance.UpdateGuideWhileCloseUI();
+        }
+    }
 }
