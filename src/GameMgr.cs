@@ -16,5 +16,28 @@ public class GameMgr : MonoBehaviour
         TouchEnd = null;
     }
 
-    void Update() { } // issue 6
+    void Update()
+    {
+        if (Input.GetMouseButtonDown(0))
+        {
+            if (TouchStart != null)
+            {
+                TouchStart();
+            }
+        }
+        if (Input.GetMouseButton(0))
+        {
+            if (Touching != null)
+            {
+                Touching();
+            }
+        }
+        if (Input.GetMouseButtonUp(0))
+        {
+            if (TouchEnd != null)
+            {
+                TouchEnd();
+            }
+        }
+    }
 }
