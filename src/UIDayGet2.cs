@@ -87,13 +87,14 @@ public class UIDayGet2 : UIBase
         UIRoot.Instance.Close(this);
     }
     /// <summary>
-    /// Guide path that always pays double without a video and without calling DayGot.
+    /// Guide path that always pays double without a video; DayGot marks the reward claimed.
     /// </summary>
     public void GuideClose()
     {
         var ta = DayNightMgr.GetNumber()*2;
         GameData.Instance.SaveMoney(MoneyType.Gold, ta);
         UIRoot.Instance.uiMain.TaskGet(false);
+        DayNightMgr.DayGot();
         UIRoot.Instance.uiMoney.Tip(ta.GetLongString());
         Close();
     }
