@@ -183,7 +183,12 @@ public static class Host
         }
 
         plan.groundItem = GroundPrefab();
-        plan.levelItem = UIPrefab<BuildingUIController>("Level").gameObject;
+        BuildingUIController level = UIPrefab<BuildingUIController>("Level");
+        foreach (GameObject arrow in level.canLevelUp)
+        {
+            arrow.SetActive(false);
+        }
+        plan.levelItem = level.gameObject;
         plan.uiBuildingLock = UIPrefab<UIBuildingLock>("Lock").gameObject;
         plan.hpItem = UIPrefab<HPController>("HPBar").gameObject;
         plan.incomeItem = UIPrefab<Text>("Income").gameObject;

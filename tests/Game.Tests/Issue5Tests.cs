@@ -37,8 +37,8 @@ public class Issue5Tests : GameTest
         // House 0: 2 seats x power 5 / 4 s = 2.5, kept as a plain int.
         Assert.Equal("2", Root.uiMain.getSecond.text);
         Assert.Equal(2, Root.uiMain.getSecondNum);
-        Assert.Equal("0", Root.uiMain.gold.text);
-        GameData.Instance.SaveMoney(MoneyType.Gold, 12345);
+        Assert.Equal("50", Root.uiMain.gold.text);
+        GameData.Instance.SaveMoney(MoneyType.Gold, 12295);
         Assert.Equal("12.34K", Root.uiMain.gold.text);
         PlanMgr.Instance.AddBuff(0.5f);
         Assert.Equal("x1.5", Root.uiMain.earningText.text);

@@ -46,7 +46,6 @@ public class Issue6Tests : GameTest
         }
         GroundItem g = Plan.grounds[0];
         Assert.Equal(new[] { 2, 1, 0 }, new[] { g.groundState, Plan.grounds[1].groundState, g.buildingId });
-        GameData.Instance.SaveMoney(MoneyType.Gold, 300);
         Assert.True(Host.Click("Guide"));
         Assert.True(Host.Click("Guide"));
         Assert.Equal(1, g.buildingLevel);
@@ -115,7 +114,7 @@ public class Issue6Tests : GameTest
         PlanMgr.personSwitch = false;
         Host.Boot(saveDir);
         GroundItem g = Plan.grounds[0];
-        // Gold 1600 covers 300 + 600 of the level costs, not + 1200.
+        // Gold 1600 covers 50 + 600 of the level costs, not + 1200.
         Assert.Equal(2, Plan.GetCanLevelNum(g));
         TapPlot(0);
         Host.Click("UIShop2/Close");
@@ -129,7 +128,7 @@ public class Issue6Tests : GameTest
             Host.Click("LevelUp" + i);
         }
         Assert.Equal("2_0_1_4_1_1_0", PlayerPrefs.GetString("ground0"));
-        Assert.Equal(1600 - 800 - 100 - 100 - 300, Gold);
+        Assert.Equal(1600 - 800 - 100 - 100 - 50, Gold);
         Assert.Contains("Building/0/1", g.buildingObj.GetComponent<MeshFilter>().mesh.name);
         Assert.Equal("2", g.ui.level.text);
         Host.Click("LevelUp0");
