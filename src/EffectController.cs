@@ -6,5 +6,15 @@ public class EffectController : MonoBehaviour
     public int effectId;
     public float life = 1f;
 
-    void Update() { } // issue 7
+    private float count;
+
+    void Update()
+    {
+        count += Time.deltaTime;
+        if (count > life)
+        {
+            count = 0;
+            gameObject.SetActive(false);
+        }
+    }
 }

@@ -7,5 +7,15 @@ public class HPController : MonoBehaviour
     public Image hp;
     public PeopleController people;
 
-    void Update() { } // issue 7
+    private Vector3 offset = new Vector3(0, 40, 0);
+
+    void Update()
+    {
+        hp.fillAmount = (float)people.consumerSurplus / people.consumerPower;
+        // Kept over the person: world to screen to canvas-local space, as the lock overlay does.
+        Vector3 screenPos = Camera.main.WorldToScreenPoint(people.transform.position);
+        Vector2 result;
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(PlanMgr.Instance.uiCanvas.transform as RectTransform, screenPos, PlanMgr.Instance.uiCanvas.worldCamera, out result);
+        transform.localPosition = new Vector3(result.x, result.y) + offset;
+    }
 }

@@ -1869,10 +1869,11 @@ public class PlanMgr : MonoBehaviour
             if (buffTime[i] < 0)
             {
                 earning -= buff[i];
-                // Removing at index i shifts the next buff into i, so that buff is skipped until
-                // the next tick.
+                // Removing at index i shifts the next buff into i, so i steps back to count it
+                // down in this tick too.
                 buff.RemoveAt(i);
                 buffTime.RemoveAt(i);
+                i--;
                 UIRoot.Instance.uiMain.UpdateEraningText(GetEarning());
                 SaveBuff();
             }

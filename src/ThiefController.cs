@@ -20,8 +20,11 @@ public class ThiefController : MonoBehaviour
    
     void Update()
     {
-        // Distance is read before the null check on toTrans, so a missing target throws here.
-        away = Vector3.Distance(transform.position, toTrans.position);
+        // Distance is read only when there is a target.
+        if (toTrans != null)
+        {
+            away = Vector3.Distance(transform.position, toTrans.position);
+        }
         // Destroys only when the current target is the end point and within one world unit.
         if (toTrans != null && toTrans == endTransform && away < 1)
         {

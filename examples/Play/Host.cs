@@ -191,7 +191,9 @@ public static class Host
         plan.levelItem = level.gameObject;
         plan.uiBuildingLock = UIPrefab<UIBuildingLock>("Lock").gameObject;
         plan.hpItem = UIPrefab<HPController>("HPBar").gameObject;
-        plan.incomeItem = UIPrefab<Text>("Income").gameObject;
+        Text income = UIPrefab<Text>("Income");
+        income.raycastTarget = false;
+        plan.incomeItem = income.gameObject;
         plan.peoples = new GameObject[17];
         for (int i = 0; i < plan.peoples.Length; i++)
         {
