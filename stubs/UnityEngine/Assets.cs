@@ -44,12 +44,6 @@ namespace UnityEngine
         {
             ints[name] = value;
         }
-
-        public int GetInteger(string name)
-        {
-            int value;
-            return ints.TryGetValue(name, out value) ? value : 0;
-        }
     }
 
     public class AudioSource : Behaviour
