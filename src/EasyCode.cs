@@ -9,6 +9,7 @@ public static class EasyCode
 {
     static readonly string[] units = { "K", "M", "B", "T" };
     const string offlineKey = "offlineTime";
+    const string offlineIncomeKey = "offlineIncome";
     const string timeFormat = "yyyy-MM-dd HH:mm:ss";
 
     /// <summary>
@@ -24,9 +25,13 @@ public static class EasyCode
         return Array.ConvertAll(Pieces(s, split), p => long.Parse(p, CultureInfo.InvariantCulture));
     }
 
+    /// <summary>
+    /// Reads the tables' "0.5" and what float.ToString() wrote in the current culture ("0,5").
+    /// </summary>
     public static float[] GetFloat(this string s, char split)
     {
-        return Array.ConvertAll(Pieces(s, split), p => float.Parse(p, CultureInfo.InvariantCulture));
+        string point = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+        return Array.ConvertAll(Pieces(s, split), p => float.Parse(p.Replace(point, "."), CultureInfo.InvariantCulture));
     }
 
     static string[] Pieces(string s, char split)
@@ -79,11 +84,20 @@ public static class EasyCode
     }
 
     /// <summary>
-    /// Keeps now as the time the player left.
+    /// Keeps now as the time the player left, and the street's income per second then.
     /// </summary>
     public static void OfflineTime()
     {
         PlayerPrefs.SetString(offlineKey, DateTime.Now.ToString(timeFormat, CultureInfo.InvariantCulture));
+        PlayerPrefs.SetInt(offlineIncomeKey, UIRoot.Instance.uiMain.getSecondNum);
+    }
+
+    /// <summary>
+    /// The income per second kept by OfflineTime.
+    /// </summary>
+    public static int OfflineIncome()
+    {
+        return PlayerPrefs.GetInt(offlineIncomeKey, 0);
     }
 
     /// <summary>

@@ -15,6 +15,8 @@ public class PeopleController : MonoBehaviour
     public int consumerPower;
 
     private GroundItem ground;
+    // The uuid of the shop whose seat was taken: a swap or a sale changes the plot's uuid.
+    private int seatUuid;
     private float eatTime;
     private bool isCar;
     private HPController hpController;
@@ -43,9 +45,9 @@ public class PeopleController : MonoBehaviour
         {
             Leave();
         }
-        else if (ground.buildingId == -1)
+        else if (ground.buildingId == -1 || ground.uuid != seatUuid)
         {
-            // The shop was sold on the way (its seats were cleared): look for another.
+            // The shop was sold or swapped on the way (its seats were cleared): look for another.
             ground = null;
             NextTarget();
         }
@@ -151,6 +153,7 @@ public class PeopleController : MonoBehaviour
             {
                 ground = free[Random.Range(0, free.Count)];
                 ground.guest++;
+                seatUuid = ground.uuid;
                 toTrans = ground.transform;
             }
         }
@@ -159,7 +162,8 @@ public class PeopleController : MonoBehaviour
 
     /// <summary>
     /// Pays min(shop power, money left) x earning, x2 on a doubled shop, and frees the seat; a shop
-    /// sold meanwhile has cleared its seats and takes nothing.
+    /// sold meanwhile has cleared its seats and takes nothing; after a swap the seat is no longer
+    /// counted.
     /// </summary>
     private void Pay()
     {
@@ -178,8 +182,11 @@ public class PeopleController : MonoBehaviour
             GameData.Instance.MoneyNotSave(MoneyType.Gold, gold);
             plan.GenerateIncome(ground.transform, gold, ground.isDouble);
             plan.GenerateEffect(plan.effectGold, ground.transform.position);
-            ground.guest--;
-            ground.guestReally--;
+            if (ground.uuid == seatUuid)
+            {
+                ground.guest--;
+                ground.guestReally--;
+            }
             plan.UpdateGuest(ground);
         }
         ground = null;

@@ -1776,7 +1776,7 @@ public class PlanMgr : MonoBehaviour
             }
         }
         //游戏时间8小时，完成每日任务引导
-        if (DayNightMgr.GetProgress() >= 1)
+        if (DayNightMgr.GetComplete())
         {
             int firstTask = PlayerPrefs.GetInt("firstTask", 0);
             if (firstTask == 0)

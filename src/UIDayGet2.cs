@@ -87,10 +87,16 @@ public class UIDayGet2 : UIBase
         UIRoot.Instance.Close(this);
     }
     /// <summary>
-    /// Guide path that always pays double without a video; DayGot marks the reward claimed.
+    /// Guide path that pays double without a video while the task is complete (DayGot marks the
+    /// reward claimed); otherwise it only closes.
     /// </summary>
     public void GuideClose()
     {
+        if (!DayNightMgr.GetComplete())
+        {
+            Close();
+            return;
+        }
         var ta = DayNightMgr.GetNumber()*2;
         GameData.Instance.SaveMoney(MoneyType.Gold, ta);
         UIRoot.Instance.uiMain.TaskGet(false);

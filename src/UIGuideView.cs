@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Guide hand over a target; its button closes the guide and runs the step's action. While it
-/// shows, guideNotClick blocks the screen; the camera flag is left to UIRoot.Open and Close.
+/// shows, guideNotClick blocks the screen and the camera (so no other guide opens over it); its
+/// button gives the camera back the flag it had before the guide.
 /// </summary>
 public class UIGuideView : MonoBehaviour
 {
@@ -14,6 +15,7 @@ public class UIGuideView : MonoBehaviour
     bool isUI;
     Vector2 offset;
     Action action;
+    bool canMoveCameraBefore;
 
     void Update()
     {
@@ -31,6 +33,8 @@ public class UIGuideView : MonoBehaviour
         this.isUI = isUI;
         this.offset = offset;
         this.action = action;
+        canMoveCameraBefore = UIRoot.Instance.canMoveCamera;
+        UIRoot.Instance.canMoveCamera = false;
         gameObject.SetActive(true);
         guideNotClick.SetActive(true);
         hand.localPosition = (Vector3)offset;
@@ -43,6 +47,7 @@ public class UIGuideView : MonoBehaviour
         gameObject.SetActive(false);
         guideNotClick.SetActive(false);
         guideCur = -1;
+        UIRoot.Instance.canMoveCamera = canMoveCameraBefore;
         Action step = action;
         action = null;
         if (step != null)

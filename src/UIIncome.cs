@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using UnityEngine.UI;
 
-/// <summary>Offline income: seconds away x income per second.</summary>
+/// <summary>Offline income: seconds away x income per second when the player left.</summary>
 public class UIIncome : UIBase
 {
     public Text income;
@@ -10,7 +10,7 @@ public class UIIncome : UIBase
 
     public override void Open()
     {
-        money = (long)GetOfflineSecond() * UIRoot.Instance.uiMain.getSecondNum;
+        money = (long)GetOfflineSecond() * EasyCode.OfflineIncome();
         income.text = money.GetLongString();
     }
 

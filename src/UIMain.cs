@@ -64,11 +64,16 @@ public class UIMain : UIBase
         MorePeopleEnd();
     }
 
+    /// <summary>
+    /// Also the for-sale signs and the level-up arrows, which follow the gold.
+    /// </summary>
     public void UpdateMoney()
     {
         gold.text = GameData.Instance.GetMoney(MoneyType.Gold).GetLongString();
         diamond.text = GameData.Instance.GetMoney(MoneyType.Diamond).GetLongString();
         smile.text = GameData.Instance.GetMoney(MoneyType.Smile).GetLongString();
+        PlanMgr.Instance.UpdateLockUI();
+        PlanMgr.Instance.UpdateCanLevelUp();
     }
 
     public void UpdateUIGetSecond(int num)

@@ -37,13 +37,13 @@ public class UIRoot : MonoBehaviour
     }
 
     /// <summary>
-    /// Frees the camera even if another screen is still open; the feature guides check
-    /// canMoveCamera, so they open only once no screen blocks it.
+    /// Frees the camera even if another screen is still open, but not under a guide; the feature
+    /// guides check canMoveCamera, so they open only once no screen or guide blocks it.
     /// </summary>
     public void Close(UIBase ui, bool updateGuide = true, bool playSound = true)
     {
         ui.gameObject.SetActive(false);
-        canMoveCamera = true;
+        canMoveCamera = !uiGuideView.gameObject.activeSelf;
         if (playSound)
         {
             SoundMgr.Instance.PlaySound(ProtobufMsg.Instance.sound.Items[2].ID);

@@ -48,12 +48,12 @@ namespace UnityEngine.SceneManagement
             return operation;
         }
 
-        internal static void LoadPending()
+        internal static bool LoadPending()
         {
             AsyncOperation next = pending.Find(o => o.allowSceneActivation);
             if (next == null)
             {
-                return;
+                return false;
             }
             pending.Clear();
             PlayerPrefs.Save();
@@ -61,6 +61,7 @@ namespace UnityEngine.SceneManagement
             active = new Scene { name = scenes[next.index].Key, buildIndex = next.index };
             scenes[next.index].Value();
             next.isDone = true;
+            return true;
         }
     }
 }

@@ -57,6 +57,7 @@ public class Issue5Tests : GameTest
     [Fact]
     public void AchievementsTurnClaimableAreListedAndPayOnce()
     {
+        PlayerPrefs.SetInt("firstTask", 1);
         BootPlain();
         GameData.Instance.SaveMoney(MoneyType.Gold, 10000);
         GameData.Instance.SaveMoney(MoneyType.Smile, 20);
