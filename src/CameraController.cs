@@ -21,7 +21,7 @@ public class CameraController : MonoBehaviour
     }
 
     /// <summary>
-    /// The camera's centre may go as far as the plots that are not hidden.
+    /// The camera's centre may go as far as the plots that are not hidden; it is kept within.
     /// </summary>
     public void UpdateLitmit()
     {
@@ -45,6 +45,7 @@ public class CameraController : MonoBehaviour
             minZ = Math.Min(minZ, pos.z);
             maxZ = Math.Max(maxZ, pos.z);
         }
+        transform.position = InLimits(transform.position);
     }
 
     /// <summary>
@@ -93,8 +94,15 @@ public class CameraController : MonoBehaviour
         }
         // The street follows the finger, so the camera moves the other way.
         Vector3 pos = transform.position;
-        pos.x = Math.Clamp(pos.x - delta.x / pixelsPerUnit, minX, maxX);
-        pos.z = Math.Clamp(pos.z - delta.y / pixelsPerUnit, minZ, maxZ);
-        transform.position = pos;
+        pos.x -= delta.x / pixelsPerUnit;
+        pos.z -= delta.y / pixelsPerUnit;
+        transform.position = InLimits(pos);
+    }
+
+    private Vector3 InLimits(Vector3 pos)
+    {
+        pos.x = Math.Clamp(pos.x, minX, maxX);
+        pos.z = Math.Clamp(pos.z, minZ, maxZ);
+        return pos;
     }
 }

@@ -69,21 +69,32 @@ public static class Host
         PlayerLoop.Step(Frame);
     }
 
-    /// <summary>Presses the active button named name (or "Parent/Name"); false when there is none.</summary>
-    public static bool Click(string name)
+    /// <summary>
+    /// Presses the active button named name (or "Parent/Name"): the index-th of them in the order
+    /// that Show prints them, or the last without an index; false when there is none.
+    /// </summary>
+    public static bool Click(string name, int index = -1)
     {
-        Button[] buttons = Object.FindObjectsOfType<Button>();
-        for (int i = buttons.Length - 1; i >= 0; i--)
+        var named = new List<Button>();
+        foreach (Button button in Object.FindObjectsOfType<Button>())
         {
-            Transform parent = buttons[i].transform.parent;
-            if (buttons[i].enabled && (buttons[i].name == name || (parent != null && parent.name + "/" + buttons[i].name == name)))
+            Transform parent = button.transform.parent;
+            if (button.enabled && (button.name == name || (parent != null && parent.name + "/" + button.name == name)))
             {
-                buttons[i].onClick.Invoke();
-                PlayerLoop.Step(Frame);
-                return true;
+                named.Add(button);
             }
         }
-        return false;
+        if (index < 0)
+        {
+            index = named.Count - 1;
+        }
+        if (index < 0 || index >= named.Count)
+        {
+            return false;
+        }
+        named[index].onClick.Invoke();
+        PlayerLoop.Step(Frame);
+        return true;
     }
 
     /// <summary>The screen print: each active Text, the GUI labels, and the tappable objects.</summary>
@@ -157,6 +168,7 @@ public static class Host
         plan.uiCanvas = canvas;
         plan.playerCamera = camera.AddComponent<CameraController>();
         plan.fps = new GameObject("FPS").AddComponent<FPS>();
+        plan.fps.showFps = true;
         plan.earth = World("Earth", null, Vector3.zero).transform;
         for (int i = 0; i < 6; i++)
         {
@@ -200,7 +212,9 @@ public static class Host
             plan.peoples[i] = Mover(i == 0 ? "Thief" : "Person" + i);
             if (i == 0)
             {
+                // Only a thief is tapped; a visitor on a plot lets the tap through to the plot.
                 plan.peoples[i].AddComponent<ThiefController>();
+                plan.peoples[i].AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
             }
         }
         plan.cars = new[] { Mover("MoneyCar"), Mover("BlackCar") };
@@ -218,7 +232,8 @@ public static class Host
         plan.effectBuildingLevelUp = Effect("EffectBuildingLevelUp", 2);
         plan.effectBuildingChangedFireworks = Effect("EffectFireworks", 3);
         plan.effectUIBuildingLevelUp = Effect("EffectUILevelUp", 4);
-        plan.effectLampyridae = Effect("EffectLampyridae", 5);
+        // The fireflies are PlanMgr's own, ended at dawn: a plain prefab, no EffectController.
+        plan.effectLampyridae = Prefab(new GameObject("EffectLampyridae"));
         plan.effectClick = Effect("EffectClick", 6);
     }
 
@@ -385,6 +400,8 @@ public static class Host
         item.other = new[] { World("Empty", ground.transform, Vector3.zero), World("ForSale", ground.transform, Vector3.zero),
             World("Bought", ground.transform, Vector3.zero), World("Locked", ground.transform, Vector3.zero) };
         item.other[1].AddComponent<Animator>();
+        // The lock marker shows only when UIBuildingLock.Init asks for it.
+        item.other[3].SetActive(false);
         return Prefab(ground);
     }
 
@@ -404,7 +421,6 @@ public static class Host
     {
         GameObject go = Prefab(new GameObject(name));
         go.AddComponent<NavMeshAgent>();
-        go.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
         return go;
     }
 

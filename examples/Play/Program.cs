@@ -32,7 +32,7 @@ public static class Program
                 case "tap": Host.Tap(F(w[1]), F(w[2])); break;
                 case "drag": Host.Drag(F(w[1]), F(w[2]), F(w[3]), F(w[4])); break;
                 case "click":
-                    if (!Host.Click(w[1]))
+                    if (!Host.Click(w[1], w.Length > 2 ? int.Parse(w[2]) : -1))
                     {
                         Console.WriteLine("no active button " + w[1]);
                     }
