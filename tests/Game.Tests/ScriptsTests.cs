@@ -53,9 +53,10 @@ public class ScriptsTests : GameTest
     }
 
     [Fact]
-    public void FpsAveragesHalfSecondSamplesAndStartsOverAfter61()
+    public void FpsAveragesHalfSecondSamplesStartsOverAfter61AndShowsItsLabel()
     {
-        FPS fps = new GameObject("fps").AddComponent<FPS>();
+        Host.Boot(saveDir);
+        FPS fps = PlanMgr.Instance.fps;
         Frames(2, 0.25f);
         Assert.Equal(4, fps.fps);
         Frames(1, 0.5f);
@@ -64,6 +65,7 @@ public class ScriptsTests : GameTest
         Frames(59, 0.5f);
         Frames(4, 0.125f);
         Assert.Equal(8, fps.fps);
+        Assert.Contains("FPS     8", GUI.labels);
     }
 
     [Fact]

@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 5: the UI frame, the HUD, the popups and the guides, driven through the scene.</summary>
-public class Issue5Tests : GameTest
+/// <summary>The UI frame, the HUD, the popups and the guides, driven through the scene.</summary>
+public class HudTests : GameTest
 {
     static UIRoot Root { get { return UIRoot.Instance; } }
 
@@ -16,37 +16,21 @@ public class Issue5Tests : GameTest
         Assert.True(Host.Click("UILoginReward/Get"));
     }
 
-    // The first game's tutorial: unlock, buy plot 0, open the shop, build house 0.
-    static void Tutorial()
-    {
-        for (int i = 0; i < 5; i++)
-        {
-            Assert.True(Host.Click("Guide"));
-        }
-    }
-
     [Fact]
     public void HudShowsMoneyIncomeEarningAndMoveMode()
     {
+        Save(0, 300, "2_0_0_0_0_0_0");
         Host.Boot(saveDir);
         Assert.Equal("300", Root.uiMain.gold.text);
-        Assert.Equal("0", Root.uiMain.getSecond.text);
-        Assert.Equal("x1", Root.uiMain.earningText.text);
-
-        Tutorial();
         // House 0: 2 seats x power 5 / 4 s = 2.5, kept as a plain int.
         Assert.Equal("2", Root.uiMain.getSecond.text);
         Assert.Equal(2, Root.uiMain.getSecondNum);
-        Assert.Equal("50", Root.uiMain.gold.text);
-        GameData.Instance.SaveMoney(MoneyType.Gold, 12295);
+        Assert.Equal("x1", Root.uiMain.earningText.text);
+        GameData.Instance.SaveMoney(MoneyType.Gold, 12045);
         Assert.Equal("12.34K", Root.uiMain.gold.text);
         PlanMgr.Instance.AddBuff(0.5f);
         Assert.Equal("x1.5", Root.uiMain.earningText.text);
 
-        // The first-level guide (5, 6) levels the shop up; then the shop is closed.
-        Assert.True(Host.Click("Guide"));
-        Assert.True(Host.Click("Guide"));
-        Assert.True(Host.Click("UIShop2/Close"));
         Assert.True(Host.Click("Move"));
         Assert.True(PlanMgr.Instance.moveSwitch);
         Assert.True(PlanMgr.Instance.grounds[0].moveObj.activeSelf);
@@ -95,16 +79,17 @@ public class Issue5Tests : GameTest
     }
 
     [Fact]
-    public void BuildingUnlockedPopupWaitsThenGuidesToThePlotForSaleOnce()
+    public void BuildingUnlockedPopupWaitsThenGuidesToThePlotForSaleAndNoGuideReplacesAnother()
     {
+        // Plot 0 bought, plot 1 for sale; the sale and garbage guides not seen yet.
+        Save(0, 300, "2_-1_0_0_0_0_-1", "1_-1_0_0_0_0_-1");
+        PlayerPrefs.SetInt("pickCoin", 0);
+        PlayerPrefs.SetInt("garbageGuide", 0);
         Host.Boot(saveDir);
-        Tutorial();
+        TapPlot(0);
         // House 0's score reaches level 1, which opens house 1.
-        Assert.True(Root.uiGetBuilding.gameObject.activeSelf);
+        Assert.True(Host.Click("BuildItem(Clone)/buttonClick", 0));
         Assert.Equal("Coffee Shop", Root.uiGetBuilding.buildingName.text);
-        Assert.True(Host.Click("Guide"));
-        Assert.True(Host.Click("Guide"));
-        Assert.True(Host.Click("UIShop2/Close"));
 
         // Refused within its first 2 s.
         Assert.True(Host.Click("UIGetBuilding/Close"));
@@ -112,18 +97,28 @@ public class Issue5Tests : GameTest
         Host.Run(2);
         Assert.True(Host.Click("UIGetBuilding/Close"));
         Assert.False(Root.uiGetBuilding.gameObject.activeSelf);
-
-        GroundItem forSale = PlanMgr.Instance.grounds[1];
-        Assert.Equal(1, forSale.groundState);
         Assert.Equal(7, Root.uiGuideView.guideCur);
         Assert.True(Root.uiGuideView.guideNotClick.activeSelf);
-        Vector3 at = Camera.main.WorldToScreenPoint(forSale.transform.position);
-        Assert.Equal(at.x, Root.uiGuideView.hand.position.x, 3);
-        Assert.Equal(at.y, Root.uiGuideView.hand.position.y, 3);
+        Assert.Equal(At(1).x, Root.uiGuideView.hand.position.x, 3);
+        Assert.Equal(At(1).y, Root.uiGuideView.hand.position.y, 3);
+
+        // The first sale offer and the first garbage come meanwhile; their guides wait.
+        Host.Run(22);
+        Assert.True(PlanMgr.Instance.grounds[0].couldClick);
+        Assert.Single(PlanMgr.Instance.lajiList);
+        Assert.Equal(7, Root.uiGuideView.guideCur);
         Assert.True(Host.Click("Guide"));
         Assert.True(Root.uiLandLock.gameObject.activeSelf);
-        Assert.False(Root.uiGuideView.guideNotClick.activeSelf);
         Assert.True(Host.Click("UILandLock/Close"));
+        Assert.Equal(8, Root.uiGuideView.guideCur);
+        Assert.True(Host.Click("Guide"));
+        Assert.True(PlanMgr.Instance.grounds[0].isDouble);
+        Assert.Equal(1, PlanMgr.Instance.isSaling);
+        Assert.True(Host.Click("Achievement"));
+        Assert.True(Host.Click("UIAchievement/Close"));
+        Assert.Equal(9, Root.uiGuideView.guideCur);
+        Assert.True(Host.Click("Guide"));
+        Assert.True(Root.canMoveCamera);
 
         // A second popup closes without the plot guide.
         Root.uiGetBuilding.Init(1);
@@ -131,23 +126,6 @@ public class Issue5Tests : GameTest
         Host.Run(2.1f);
         Assert.True(Host.Click("UIGetBuilding/Close"));
         Assert.Equal(-1, Root.uiGuideView.guideCur);
-    }
-
-    [Fact]
-    public void CarPeoplePopupStartsTheCarAndMorePeople()
-    {
-        BootPlain();
-        Assert.True(Host.Click("CarPeople"));
-        Assert.True(Root.uiCarPeople.gameObject.activeSelf);
-        Assert.True(Host.Click("UICarPeople/Watch"));
-        Assert.False(Root.uiCarPeople.gameObject.activeSelf);
-        Assert.True(Root.canMoveCamera);
-        Assert.True(PlanMgr.isMorePeople);
-        Host.Run(2.2f);
-        // The car has driven in and let its people out.
-        Assert.Equal(-3, PlanMgr.Instance.carPeople.localPosition.z, 1);
-        Assert.True(PlanMgr.Instance.peoplesController.Count >= 5);
-        Assert.StartsWith("04:5", Root.uiMain.morePeopleText.text);
     }
 
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The start: the launch scene, then the main scene, as examples/Play runs them.</summary>
-public class Issue4Tests : GameTest
+public class StartTests : GameTest
 {
     [Fact]
     public void LaunchFadesOutThenShowsTheMainScene()
@@ -29,7 +29,24 @@ public class Issue4Tests : GameTest
         Assert.Equal(new[] { 1, 0, 0, 0, 0, 0 }, PlanMgr.Instance.grounds.ConvertAll(g => g.groundState));
         long price = System.Convert.ToInt64(ProtobufMsg.Instance.house.Items[0].NeedGold);
         Assert.Equal(price + 100, GameData.Instance.GetMoney(MoneyType.Gold));
-        Assert.Contains("UIMain", Host.Show());
+        Assert.Empty(PlayerLoop.errors);
+    }
+
+    [Fact]
+    public void TutorialUnlocksBuysAndBuildsThenLevelsUp()
+    {
+        Host.Boot(saveDir);
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.True(Host.Click("Guide"));
+        }
+        GroundItem g = PlanMgr.Instance.grounds[0];
+        Assert.Equal(new[] { 2, 1, 0 }, new[] { g.groundState, PlanMgr.Instance.grounds[1].groundState, g.buildingId });
+        // 300 - 50 for the plot - 200 for house 0, whose 2 seats x power 5 / 4 s give 2 a second.
+        Assert.Equal(("50", "2"), (UIRoot.Instance.uiMain.gold.text, UIRoot.Instance.uiMain.getSecond.text));
+        Assert.True(Host.Click("Guide"));
+        Assert.True(Host.Click("Guide"));
+        Assert.Equal(1, g.buildingLevel);
         Assert.Empty(PlayerLoop.errors);
     }
 

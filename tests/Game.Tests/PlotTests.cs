@@ -3,62 +3,21 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Plots, buildings, touch and camera, through examples/Play.</summary>
-public class Issue6Tests : GameTest
+public class PlotTests : GameTest
 {
     static PlanMgr Plan { get { return PlanMgr.Instance; } }
     static UIRoot Root { get { return UIRoot.Instance; } }
     static long Gold { get { return GameData.Instance.GetMoney(MoneyType.Gold); } }
     static string Tip { get { return Root.uiTip.text.text; } }
 
-    // A returning player's save: tutorial and guides done, today's login taken.
-    static void Save(long gold, params string[] grounds)
-    {
-        foreach (string key in "FirstGame GameGuide firstLevel pickCoin garbageGuide saleGuide morePeopleGuide superGuide firstTask thiefGuide hpGuide luckyGuide".Split(' '))
-        {
-            PlayerPrefs.SetInt(key, 1);
-        }
-        PlayerPrefs.SetString("loginDate", DateTime.Now.ToString("yyyy-MM-dd"));
-        PlayerPrefs.SetString("money0", gold + "");
-        for (int i = 0; i < grounds.Length; i++)
-        {
-            PlayerPrefs.SetString("ground" + i, grounds[i]);
-        }
-        PlayerPrefs.SetInt("haveGround", grounds.Length - 1);
-    }
-
-    static Vector3 At(int plot)
-    {
-        return Camera.main.WorldToScreenPoint(Plan.grounds[plot].transform.position);
-    }
-
-    static void TapPlot(int plot)
-    {
-        Host.Tap(At(plot).x, At(plot).y);
-    }
-
-    [Fact]
-    public void TutorialUnlocksBuysAndBuildsThenLevelsUp()
-    {
-        Host.Boot(saveDir);
-        for (int i = 0; i < 5; i++)
-        {
-            Assert.True(Host.Click("Guide"));
-        }
-        GroundItem g = Plan.grounds[0];
-        Assert.Equal(new[] { 2, 1, 0 }, new[] { g.groundState, Plan.grounds[1].groundState, g.buildingId });
-        Assert.True(Host.Click("Guide"));
-        Assert.True(Host.Click("Guide"));
-        Assert.Equal(1, g.buildingLevel);
-        Assert.Empty(PlayerLoop.errors);
-    }
-
     [Fact]
     public void BuyingAPlotNeedsTheLevelAndGoldThenOpensTheNext()
     {
-        Save(300, "2_0_0_0_0_0_0", "1_-1_0_0_0_0_-1");
+        Save(0, 300, "2_0_0_0_0_0_0", "1_-1_0_0_0_0_-1");
         Host.Boot(saveDir);
         GroundItem g = Plan.grounds[1];
-        Assert.True(g.other[3].activeSelf);
+        // The lock marker shows on the plot for sale below its level only.
+        Assert.Equal(new[] { false, true, false }, new[] { Plan.grounds[0].other[3].activeSelf, g.other[3].activeSelf, Plan.grounds[2].other[3].activeSelf });
         TapPlot(1);
         Assert.Equal("500", Root.uiLandLock.textBuy.text);
         Host.Click("Buy");
@@ -66,13 +25,18 @@ public class Issue6Tests : GameTest
         GameData.Instance.level = 1;
         Host.Click("Buy");
         Assert.Equal("Not enough gold", Tip);
+        Assert.False(g.other[1].GetComponent<Animator>().enabled);
+        // The sign moves once its price can be paid.
         GameData.Instance.SaveMoney(MoneyType.Gold, 300);
-        Plan.UpdateLockUI();
         Assert.True(g.other[1].GetComponent<Animator>().enabled);
         Host.Click("Buy");
         Assert.Equal(new[] { 2, 1, 0 }, new[] { g.groundState, Plan.grounds[2].groundState, Plan.grounds[3].groundState });
         Assert.Equal(new long[] { 100, 2 }, new long[] { Gold, GameData.Instance.haveGround });
         Assert.Equal(-1.5f, Plan.playerCamera.maxX);
+        // Below level 7 the arrows count the upgrades that the gold pays for, as the gold changes.
+        Assert.False(Plan.grounds[0].ui.canLevelUp[1].activeSelf);
+        GameData.Instance.SaveMoney(MoneyType.Gold, 5000);
+        Assert.True(Plan.grounds[0].ui.canLevelUp[2].activeSelf);
         // The exit moves out at 8, 15 and 20 open plots.
         string exits = "";
         for (int n = 3; n <= 20; n++)
@@ -87,19 +51,19 @@ public class Issue6Tests : GameTest
     [Fact]
     public void BuildingAShopPaysAndPlacesItUpToTheMissionCap()
     {
-        Save(1000, "2_0_0_0_0_0_0", "2_0_0_0_0_0_1", "2_0_0_0_0_0_2", "2_-1_0_0_0_0_-1");
+        Save(0, 1000, "2_0_0_0_0_0_0", "2_0_0_0_0_0_1", "2_0_0_0_0_0_2", "2_-1_0_0_0_0_-1");
         Host.Boot(saveDir);
         TapPlot(3);
         BuildItem[] items = Array.ConvertAll(new[] { 0, 1, 2 }, i => Root.uiBuild.grid.GetChild(i).GetComponent<BuildItem>());
         Assert.Equal(new[] { "Snack Bar", "Coffee Shop", "Toy Store" }, Array.ConvertAll(items, i => i.textBuildingName.text));
         Assert.NotNull(items[2].imageBuilding.material);
-        items[2].buttonClick.onClick.Invoke();
+        Assert.True(Host.Click("BuildItem(Clone)/buttonClick", 2));
         Assert.Equal("Not enough gold", Tip);
         // House 0's cap is 3 in mission 0 and 4 in mission 1.
-        items[0].buttonClick.onClick.Invoke();
+        Assert.True(Host.Click("BuildItem(Clone)/buttonClick", 0));
         Assert.Equal(LanguageMgr.Instance.GetById(103), Tip);
         Plan.gameMission = 1;
-        items[0].buttonClick.onClick.Invoke();
+        Assert.True(Host.Click("BuildItem(Clone)/buttonClick", 0));
         GroundItem g = Plan.grounds[3];
         Assert.Equal(new long[] { 0, 800 }, new long[] { g.buildingId, Gold });
         Assert.Equal("1", g.ui.level.text);
@@ -108,10 +72,8 @@ public class Issue6Tests : GameTest
     [Fact]
     public void UpgradesPayStopAtTheTableEndAndChangeTheMesh()
     {
-        Save(1600, "2_0_0_3_0_0_0");
-        PlayerPrefs.SetInt("level", 7);
-        // No visitor on the plot to catch the taps.
-        PlanMgr.personSwitch = false;
+        // Visitors come and sit on the plot; the taps still reach it.
+        Save(7, 1600, "2_0_0_3_0_0_0");
         Host.Boot(saveDir);
         GroundItem g = Plan.grounds[0];
         // Gold 1600 covers 50 + 600 of the level costs, not + 1200.
@@ -140,7 +102,7 @@ public class Issue6Tests : GameTest
     [Fact]
     public void MoveModeSwapsTwoPlotsAndSnapsBackOffAPlot()
     {
-        Save(0, "2_0_2_1_0_0_0", "2_1_1_0_3_0_1");
+        Save(0, 0, "2_0_2_1_0_0_0", "2_1_1_0_3_0_1");
         Host.Boot(saveDir);
         Host.Click("Move");
         Host.Drag(At(0).x, At(0).y, At(1).x, At(1).y);
@@ -157,7 +119,7 @@ public class Issue6Tests : GameTest
     [Fact]
     public void SellingPaysHalfAndEmptiesThePlot()
     {
-        Save(0, "2_0_0_0_0_0_0");
+        Save(0, 0, "2_0_0_0_0_0_0");
         Host.Boot(saveDir);
         TapPlot(0);
         Host.Click("Sell");
@@ -171,7 +133,7 @@ public class Issue6Tests : GameTest
     [Fact]
     public void ResetSceneKeepsMoneyAndGuidesAndStartsTheMission()
     {
-        Save(100, "2_0_0_0_0_0_0");
+        Save(0, 100, "2_0_0_0_0_0_0");
         PlayerPrefs.SetString("money1", "7");
         Host.Boot(saveDir);
         Host.Click("Scenes");
@@ -190,10 +152,10 @@ public class Issue6Tests : GameTest
     [Fact]
     public void CameraKeepsToTheOpenPlotsMovesToAPlotAndPans()
     {
-        Save(0, "2_-1_0_0_0_0_-1", "2_-1_0_0_0_0_-1", "1_-1_0_0_0_0_-1");
+        Save(0, 0, "2_-1_0_0_0_0_-1", "2_-1_0_0_0_0_-1", "1_-1_0_0_0_0_-1");
         Host.Boot(saveDir);
         CameraController cam = Plan.playerCamera;
-        Assert.Equal(new[] { -7.5f, -1.5f }, new[] { cam.minX, cam.maxX });
+        Assert.Equal(new[] { -7.5f, -1.5f, -1.5f }, new[] { cam.minX, cam.maxX, cam.transform.position.x });
         cam.MoveToIndex(0, false);
         Host.Drag(400, 400, 360, 400);
         Assert.Equal(-5.5f, cam.transform.position.x, 3);

@@ -2,29 +2,27 @@ using System;
 using UnityEngine;
 using Xunit;
 
-public class Issue8Tests : GameTest
+/// <summary>Day cycle, daily task, rewards, offline income and saving, in the scene of examples/Play.</summary>
+public class DayTests : GameTest
 {
     static UIRoot Root => UIRoot.Instance;
     static long Gold => GameData.Instance.GetMoney(MoneyType.Gold);
 
     // A game past its tutorial, today's login counted, its feature guides seen.
-    void Start(int level = 0, bool guides = false)
+    // With taskGuide, the first-task guide is not seen yet.
+    void Start(int level = 0, bool taskGuide = false)
     {
-        foreach (string key in new[] { "FirstGame", "GameGuide", "pickCoin", "garbageGuide", "saleGuide", "morePeopleGuide", "superGuide", "firstTask", "thiefGuide" })
-        {
-            PlayerPrefs.SetInt(key, guides && key == "firstTask" ? 0 : 1);
-        }
-        PlayerPrefs.SetInt("level", level);
-        PlayerPrefs.SetString("loginDate", DateTime.Now.ToString("yyyy-MM-dd"));
-        UnityCall.Instance.ready = true;
+        Save(level, 0);
+        PlayerPrefs.SetInt("luckyGuide", 0);
+        PlayerPrefs.SetInt("firstTask", taskGuide ? 0 : 1);
         UnityEngine.Random.InitState(8);
         Host.Boot(saveDir);
     }
 
     [Fact]
-    public void TaskScreenPaysOnceDoubledAfterVideo()
+    public void TaskScreenPaysOnceDoubledAfterVideoAndTheTaskGuideThenStaysAway()
     {
-        Start();
+        Start(0, true);
         GameData.Instance.SaveMoney(MoneyType.Gold, 1000);
         Host.Click("Task");
         Assert.Equal("Earn 1000 gold today", Root.uiDayGet2.des.text);
@@ -34,15 +32,16 @@ public class Issue8Tests : GameTest
         Assert.True(Host.Click("UIDayGet2/Get"));
         Assert.Equal(gold + 400, Gold);
         Assert.False(Root.uiDayGet2.gameObject.activeSelf);
+        Assert.Equal(-1, Root.uiGuideView.guideCur);
         Host.Click("Task");
         Assert.False(Host.Click("UIDayGet2/Get"));
         Assert.Equal(gold + 400, Gold);
     }
 
     [Fact]
-    public void DayEndShowsTheDayAndClosingSettlesIt()
+    public void DayEndShowsTheDayAndClosingSettlesItBeforeTheTaskGuide()
     {
-        Start();
+        Start(0, true);
         UnityEngine.Object.FindObjectsOfType<DayNightMgr>()[0].dayTime = 10;
         GameData.Instance.SaveMoney(MoneyType.Gold, 1000);
         Host.Run(10.1f);
@@ -59,6 +58,12 @@ public class Issue8Tests : GameTest
         Assert.Equal(2, GameData.Instance.saleDay);
         Assert.Equal(new long[] { 0, 1500 }, DayNightMgr.getCount);
         Assert.False(Root.uiDayGet.gameObject.activeSelf);
+        // The task guide opened on the close; the new day's task is not complete, so it pays nothing.
+        Assert.True(Host.Click("Guide"));
+        Assert.True(Host.Click("Guide"));
+        Assert.Equal(gold + 400, Gold);
+        GameData.Instance.SaveMoney(MoneyType.Gold, 1500);
+        Assert.True(DayNightMgr.GetComplete());
     }
 
     [Fact]
@@ -70,7 +75,9 @@ public class Issue8Tests : GameTest
         Assert.Empty(PlanMgr.Instance.lampyridaeList);
         Host.Run(0.2f);
         Assert.Equal(3, PlanMgr.Instance.lampyridaeList.Count);
-        Host.Run(2);
+        Host.Run(1.5f);
+        Assert.All(PlanMgr.Instance.lampyridaeList, f => Assert.True(f.activeSelf));
+        Host.Run(0.5f);
         Assert.Empty(PlanMgr.Instance.lampyridaeList);
     }
 
@@ -95,19 +102,20 @@ public class Issue8Tests : GameTest
     }
 
     [Fact]
-    public void OfflineIncomeAfterMoreThan120Seconds()
+    public void OfflineIncomeOnTheNextStartAfterMoreThan120Seconds()
     {
-        Start();
-        foreach (int away in new[] { 100, 200 })
+        // House 0 earns 2 a second.
+        Save(0, 0, "2_0_0_0_0_0_0");
+        Host.Boot(saveDir);
+        foreach (int away in new[] { 60, 600 })
         {
-            PlayerLoop.Pause(true);
+            PlayerLoop.Quit();
             PlayerPrefs.SetString("offlineTime", DateTime.Now.AddSeconds(-away).ToString("yyyy-MM-dd HH:mm:ss"));
-            Root.uiMain.getSecondNum = 5;
-            PlayerLoop.Pause(false);
+            Host.Boot(saveDir);
             Assert.Equal(away > PlanMgr.offLineCanGet, Root.uiIncome.gameObject.activeSelf);
         }
         long offered = Convert.ToInt64(Root.uiIncome.income.text);
-        Assert.InRange(offered, 1000, 1010);
+        Assert.InRange(offered, 1200, 1204);
         long gold = Gold;
         Host.Click("UIIncome/Get");
         Assert.Equal(gold + offered, Gold);
@@ -204,15 +212,10 @@ public class Issue8Tests : GameTest
         DayNightMgr.GetEnd(2);
         Assert.Equal(gold + 400, Gold);
         Assert.Equal(1500, DayNightMgr.getCount[1]);
-        GameData.Instance.SaveMoney(MoneyType.Gold, 1400);
-        Assert.False(DayNightMgr.GetComplete());
-        DayNightMgr.GetEnd(1);
-        Assert.Equal(gold + 1800, Gold);
-        Assert.Equal(2000, DayNightMgr.getCount[1]);
-        GameData.Instance.SaveMoney(MoneyType.Gold, 2000);
+        GameData.Instance.SaveMoney(MoneyType.Gold, 1500);
         Assert.True(DayNightMgr.GetComplete());
         gold = Gold;
         DayNightMgr.GetEnd(1);
-        Assert.Equal(gold + 400, Gold);
+        Assert.Equal(gold + 300, Gold);
     }
 }

@@ -1,10 +1,11 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Street life: visitors, thieves, garbage, sales, cars and buffs, in the scene of examples/Play.</summary>
-public class Issue7Tests : GameTest
+public class StreetTests : GameTest
 {
     static PlanMgr Plan { get { return PlanMgr.Instance; } }
     static long Gold { get { return GameData.Instance.GetMoney(MoneyType.Gold); } }
@@ -12,14 +13,9 @@ public class Issue7Tests : GameTest
     /// <summary>A saved game past the tutorial and the feature guides, at the given level.</summary>
     void Start(int level, int roleGenerate = 0)
     {
-        foreach (string key in new[] { "FirstGame", "GameGuide", "pickCoin", "garbageGuide", "saleGuide", "morePeopleGuide", "superGuide", "firstTask", "thiefGuide", "luckyGuide", "firstLevel" })
-        {
-            PlayerPrefs.SetInt(key, 1);
-        }
-        PlayerPrefs.SetInt("level", level);
+        Save(level, 0);
         PlayerPrefs.SetInt("roleGenerate", roleGenerate);
         Host.Boot(saveDir);
-        Host.Click("UILoginReward/Get");
     }
 
     /// <summary>House 0 on a plot, as a saved game restores it.</summary>
@@ -76,6 +72,36 @@ public class Issue7Tests : GameTest
         long smile = GameData.Instance.GetMoney(MoneyType.Smile);
         StepUntil(() => first == null);
         Assert.Equal(smile + 1, GameData.Instance.GetMoney(MoneyType.Smile));
+        Assert.Empty(PlayerLoop.errors);
+    }
+
+    [Fact]
+    public void SeatsTakenBeforeASwapAreNotCountedAfterIt()
+    {
+        Save(0, 0, "2_0_0_0_0_0_0", "2_0_0_0_0_0_1");
+        Host.Boot(saveDir);
+        GroundItem[] shops = { Plan.grounds[0], Plan.grounds[1] };
+        StepUntil(() => shops[0].guestReally > 0 && shops[1].guest == 2);
+        Host.Click("Move");
+        Host.Drag(At(0).x, At(0).y, At(1).x, At(1).y);
+        Assert.Equal(new[] { 1, 0 }, new[] { shops[0].uuid, shops[1].uuid });
+        for (int i = 0; i < 1800; i++)
+        {
+            Host.Run(Host.Frame);
+            foreach (GroundItem g in shops)
+            {
+                Assert.InRange(g.guest, 0, 2);
+                Assert.InRange(g.guestReally, 0, g.guest);
+            }
+        }
+    }
+
+    [Fact]
+    public void AThiefWithNoTargetYetRunsItsFrame()
+    {
+        Start(0);
+        Object.Instantiate(Plan.peoples[0]).SetActive(true);
+        Host.Run(Host.Frame);
         Assert.Empty(PlayerLoop.errors);
     }
 
@@ -172,6 +198,7 @@ public class Issue7Tests : GameTest
         Assert.True(Host.Click("UICarPeople/Watch"));
         Assert.True(PlanMgr.isMorePeople);
         Host.Run(2.1f);
+        Assert.StartsWith("04:5", UIRoot.Instance.uiMain.morePeopleText.text);
         Assert.Equal(5, Plan.peoplesController.Count(p => p.peopleId == 16));
         var before = Plan.peoplesController.ToList();
         StepUntil(() => Plan.peoplesController.Except(before).Any());
@@ -180,8 +207,10 @@ public class Issue7Tests : GameTest
     }
 
     [Fact]
-    public void BuffsRaiseTheEarningAreSavedAndTwoEndingTogetherEndInOneTick()
+    public void BuffsRaiseTheEarningAreSavedInTheCultureAndTwoEndingTogetherEndInOneTick()
     {
+        // A ',' culture: the buffs are saved as "0,5_".
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Start(0);
         PlanMgr.personSwitch = false;
         Plan.AddBuff(0.5f);
