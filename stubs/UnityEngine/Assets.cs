@@ -1,7 +1,5 @@
 // Plain stand-in for the Unity engine's asset and media types (no art, no sound, no rendering):
 // only what the game's scripts call. Not Unity's code.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Sprite : Object
@@ -32,17 +30,13 @@ namespace UnityEngine
         public Mesh sharedMesh
         {
             get { return mesh; }
-            set { mesh = value; }
         }
     }
 
     public class Animator : Behaviour
     {
-        Dictionary<string, int> ints = new Dictionary<string, int>();
-
         public void SetInteger(string name, int value)
         {
-            ints[name] = value;
         }
     }
 

@@ -63,7 +63,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
     }
 
     public static class Physics
@@ -90,7 +89,6 @@ namespace UnityEngine
                 {
                     best = tMin;
                     hitInfo.collider = box;
-                    hitInfo.point = ray.origin + ray.direction * tMin;
                 }
             }
             return hitInfo.collider != null;

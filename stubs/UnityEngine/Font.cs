@@ -4,10 +4,7 @@ namespace UnityEngine
 {
     public enum FontStyle
     {
-        Normal,
-        Bold,
-        Italic,
-        BoldAndItalic
+        Normal
     }
 
     public struct CharacterInfo

@@ -8,12 +8,6 @@ namespace UnityEngine.AI
         private Vector3 m_Destination;
         private bool m_HasDestination;
 
-        public Vector3 destination
-        {
-            get { return m_HasDestination ? m_Destination : transform.position; }
-            set { SetDestination(value); }
-        }
-
         public bool SetDestination(Vector3 target)
         {
             m_Destination = target;

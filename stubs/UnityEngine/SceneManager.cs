@@ -9,13 +9,11 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
     }
 
     public class AsyncOperation
     {
         public bool allowSceneActivation = true;
-        public bool isDone;
         internal int index;
     }
 
@@ -23,7 +21,7 @@ namespace UnityEngine.SceneManagement
     {
         static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
         static readonly List<AsyncOperation> pending = new List<AsyncOperation>();
-        static Scene active = new Scene { name = "", buildIndex = -1 };
+        static Scene active = new Scene { name = "" };
 
         /// <summary>Host only: adds a scene with the next build index.</summary>
         public static void Register(string name, Action build)
@@ -58,9 +56,8 @@ namespace UnityEngine.SceneManagement
             pending.Clear();
             PlayerPrefs.Save();
             PlayerLoop.Clear();
-            active = new Scene { name = scenes[next.index].Key, buildIndex = next.index };
+            active = new Scene { name = scenes[next.index].Key };
             scenes[next.index].Value();
-            next.isDone = true;
             return true;
         }
     }
