@@ -33,11 +33,6 @@ public class SoundMgr : MonoBehaviour
         source.transform.localPosition = Vector3.zero;
         source.loop = loop;
         source.Play();
-        // The stand-in's clips have no length, so the end action runs at once.
-        if (end != null)
-        {
-            end();
-        }
     }
 
     public void StopSound(int id)
