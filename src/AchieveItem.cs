@@ -1,7 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>One row of the achievement list.</summary>
+/// <summary>
+/// One row of the achievement list.
+/// </summary>
 public class AchieveItem : MonoBehaviour
 {
     public int achieveId;

@@ -1,7 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>One house entry of the build screen.</summary>
+/// <summary>
+/// One house entry of the build screen.
+/// </summary>
 public class BuildItem : MonoBehaviour
 {
     public int buildingId;

@@ -1,7 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>The level badge over a building: level, seats, sale offer and level-up arrows.</summary>
+/// <summary>
+/// The level badge over a building: level, seats, sale offer and level-up arrows.
+/// </summary>
 public class BuildingUIController : MonoBehaviour
 {
     public Text level;

@@ -2,7 +2,9 @@ using System;
 using DG.Tweening;
 using UnityEngine;
 
-/// <summary>The street camera: bounds from the plots, moves to a plot, pans on drag.</summary>
+/// <summary>
+/// The street camera: bounds from the plots, moves to a plot, pans on drag.
+/// </summary>
 public class CameraController : MonoBehaviour
 {
     // The screen pixels a drag takes for one world unit.

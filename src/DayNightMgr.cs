@@ -50,7 +50,9 @@ public class DayNightMgr : MonoBehaviour
         DaySave();
     }
 
-    /// <summary>Without a save the target is that of ResetTask(saleDay + 1).</summary>
+    /// <summary>
+    /// Without a save the target is that of ResetTask(saleDay + 1).
+    /// </summary>
     public static void DayLoad()
     {
         long target = 500L * (GameData.Instance.saleDay + 1);
@@ -81,7 +83,9 @@ public class DayNightMgr : MonoBehaviour
         return LanguageMgr.Instance.GetById(158).Replace("_", getCount[1].GetLongString());
     }
 
-    /// <summary>The reward is a fifth of the target.</summary>
+    /// <summary>
+    /// The reward is a fifth of the target.
+    /// </summary>
     public static long GetNumber()
     {
         return getCount[1] / 5;
@@ -97,7 +101,9 @@ public class DayNightMgr : MonoBehaviour
         return getCount[0].GetLongString() + "/" + getCount[1].GetLongString();
     }
 
-    /// <summary>Target reached and the reward not yet claimed.</summary>
+    /// <summary>
+    /// Target reached and the reward not yet claimed.
+    /// </summary>
     public static bool GetComplete()
     {
         return !got && getCount[0] >= getCount[1];

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>An effect that hides itself after its life.</summary>
+/// <summary>
+/// An effect that hides itself after its life.
+/// </summary>
 public class EffectController : MonoBehaviour
 {
     public int effectId;

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>Pooled effects, played by effect id.</summary>
+/// <summary>
+/// Pooled effects, played by effect id.
+/// </summary>
 public class EffectMgr : MonoBehaviour
 {
     public static EffectMgr Instance;
@@ -9,14 +11,19 @@ public class EffectMgr : MonoBehaviour
     private Dictionary<int, GameObject> prefabs = new Dictionary<int, GameObject>();
     private List<EffectController> effects = new List<EffectController>();
 
-    void Awake() { Instance = this; }
+    void Awake()
+    {
+        Instance = this;
+    }
 
     public void Pool(GameObject effect)
     {
         prefabs[effect.GetComponent<EffectController>().effectId] = effect;
     }
 
-    /// <summary>Shows a hidden instance of the effect again, or makes a new one.</summary>
+    /// <summary>
+    /// Shows a hidden instance of the effect again, or makes a new one.
+    /// </summary>
     public void Play(int effectId, Vector3 pos, Transform parent, float scale)
     {
         EffectController eff = effects.Find(e => e.effectId == effectId && e.gameObject.activeSelf == false);

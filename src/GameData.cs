@@ -12,12 +12,18 @@ public class GameData : MonoBehaviour
 {
     public static GameData Instance;
 
-    /// <summary>Indexed by MoneyType.</summary>
+    /// <summary>
+    /// Indexed by MoneyType.
+    /// </summary>
     public long[] money = new long[3];
     private long[] moneyReally = new long[3];
-    /// <summary>One state per achievement: 0 in progress, 1 claimable, 2 claimed.</summary>
+    /// <summary>
+    /// One state per achievement: 0 in progress, 1 claimable, 2 claimed.
+    /// </summary>
     public List<int> achieveList = new List<int>();
-    /// <summary>House id of every building ever built.</summary>
+    /// <summary>
+    /// House id of every building ever built.
+    /// </summary>
     public List<int> buildingsBuild = new List<int>();
     private float playTime;
     private float playStart;
@@ -33,8 +39,14 @@ public class GameData : MonoBehaviour
     public int uuid { get { return Get("uuid", 0); } set { Set("uuid", value); } }
     public int scene { get { return Get("scene", 0); } set { Set("scene", value); } }
 
-    static int Get(string key, int def) { return PlayerPrefs.GetInt(key, def); }
-    static void Set(string key, int value) { PlayerPrefs.SetInt(key, value); }
+    static int Get(string key, int def)
+    {
+        return PlayerPrefs.GetInt(key, def);
+    }
+    static void Set(string key, int value)
+    {
+        PlayerPrefs.SetInt(key, value);
+    }
 
     void Awake()
     {
@@ -58,7 +70,9 @@ public class GameData : MonoBehaviour
         return money[(int)type];
     }
 
-    /// <summary>Total ever gained of that money.</summary>
+    /// <summary>
+    /// Total ever gained of that money.
+    /// </summary>
     public long GetMoneyReally(MoneyType type)
     {
         return moneyReally[(int)type];

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>Raises the touch events from mouse button 0.</summary>
+/// <summary>
+/// Raises the touch events from mouse button 0.
+/// </summary>
 public class GameMgr : MonoBehaviour
 {
     public delegate void TouchHandle();

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>Marks the garbage collider that a tap collects.</summary>
+/// <summary>
+/// Marks the garbage collider that a tap collects.
+/// </summary>
 public class GarbageController : MonoBehaviour
 {
 }

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>One plot of the street: state 0 hidden, 1 for sale, 2 bought; its building and offers.</summary>
+/// <summary>
+/// One plot of the street: state 0 hidden, 1 for sale, 2 bought; its building and offers.
+/// </summary>
 [RequireComponent(typeof(BoxCollider))]
 public class GroundItem : MonoBehaviour
 {

@@ -1,7 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>A person's money bar: fill = consumerSurplus / consumerPower.</summary>
+/// <summary>
+/// A person's money bar: fill = consumerSurplus / consumerPower.
+/// </summary>
 public class HPController : MonoBehaviour
 {
     public Image hp;

@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>Shows a rising "+N" income text.</summary>
+/// <summary>
+/// Shows a rising "+N" income text.
+/// </summary>
 public class IncomeMgr : MonoBehaviour
 {
     public static IncomeMgr Instance;
@@ -19,7 +21,10 @@ public class IncomeMgr : MonoBehaviour
     private float life = 1f;
     private float rise = 60f;
 
-    void Awake() { Instance = this; }
+    void Awake()
+    {
+        Instance = this;
+    }
 
     void Update()
     {
@@ -66,7 +71,9 @@ public class IncomeMgr : MonoBehaviour
         Place(income);
     }
 
-    /// <summary>Over the world point in canvas-local space, risen by the time shown.</summary>
+    /// <summary>
+    /// Over the world point in canvas-local space, risen by the time shown.
+    /// </summary>
     private void Place(Income income)
     {
         Vector3 screenPos = Camera.main.WorldToScreenPoint(income.pos);

@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
 
-/// <summary>A visitor, thief or car: walks to a plot with a free seat, eats, pays, goes to the exit.</summary>
+/// <summary>
+/// A visitor, thief or car: walks to a plot with a free seat, eats, pays, goes to the exit.
+/// </summary>
 public class PeopleController : MonoBehaviour
 {
     public int peopleId;
@@ -131,7 +133,9 @@ public class PeopleController : MonoBehaviour
         hpController.gameObject.SetActive(active);
     }
 
-    /// <summary>A random built plot with a free seat while money is left, else the exit.</summary>
+    /// <summary>
+    /// A random built plot with a free seat while money is left, else the exit.
+    /// </summary>
     private void NextTarget()
     {
         PlanMgr plan = PlanMgr.Instance;

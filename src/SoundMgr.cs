@@ -2,16 +2,23 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>Plays the clips Resources "Sound/id", one AudioSource per id.</summary>
+/// <summary>
+/// Plays the clips Resources "Sound/id", one AudioSource per id.
+/// </summary>
 public class SoundMgr : MonoBehaviour
 {
     public static SoundMgr Instance;
 
     private Dictionary<int, AudioSource> sources = new Dictionary<int, AudioSource>();
 
-    void Awake() { Instance = this; }
+    void Awake()
+    {
+        Instance = this;
+    }
 
-    /// <summary>Makes the AudioSource of a sound ready before it is first played.</summary>
+    /// <summary>
+    /// Makes the AudioSource of a sound ready before it is first played.
+    /// </summary>
     public void Pool(int id)
     {
         if (sources.ContainsKey(id))

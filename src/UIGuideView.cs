@@ -41,7 +41,9 @@ public class UIGuideView : MonoBehaviour
         UpdateHand();
     }
 
-    /// <summary>Hides first, so the action may open the next guide.</summary>
+    /// <summary>
+    /// Hides first, so the action may open the next guide.
+    /// </summary>
     public void Click()
     {
         gameObject.SetActive(false);

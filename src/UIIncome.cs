@@ -2,7 +2,9 @@ using System;
 using System.Globalization;
 using UnityEngine.UI;
 
-/// <summary>Offline income: seconds away x income per second when the player left.</summary>
+/// <summary>
+/// Offline income: seconds away x income per second when the player left.
+/// </summary>
 public class UIIncome : UIBase
 {
     public Text income;
@@ -14,7 +16,9 @@ public class UIIncome : UIBase
         income.text = money.GetLongString();
     }
 
-    /// <summary>Seconds since the time EasyCode.OfflineTime kept, 0 when none was kept.</summary>
+    /// <summary>
+    /// Seconds since the time EasyCode.OfflineTime kept, 0 when none was kept.
+    /// </summary>
     public int GetOfflineSecond()
     {
         string offline = EasyCode.OnlineTimeString();

@@ -1,6 +1,8 @@
 using UnityEngine.UI;
 
-/// <summary>Offer to buy a plot.</summary>
+/// <summary>
+/// Offer to buy a plot.
+/// </summary>
 public class UILandLock : UIBase
 {
     public Text textBuy;

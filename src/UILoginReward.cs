@@ -16,7 +16,9 @@ public class UILoginReward : UIBase
         reward.text = GetReward().GetLongString();
     }
 
-    /// <summary>The first start of a calendar day counts a login day and offers the reward.</summary>
+    /// <summary>
+    /// The first start of a calendar day counts a login day and offers the reward.
+    /// </summary>
     public void Login()
     {
         string today = DateTime.Now.ToString("yyyy-MM-dd");

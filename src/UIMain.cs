@@ -2,7 +2,9 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>The HUD: money, income per second, sale and more-people timers, bonus and task marks.</summary>
+/// <summary>
+/// The HUD: money, income per second, sale and more-people timers, bonus and task marks.
+/// </summary>
 public class UIMain : UIBase
 {
     public Text getSecond;
@@ -88,13 +90,17 @@ public class UIMain : UIBase
         PlanMgr.Instance.UpdateMoveState();
     }
 
-    /// <summary>The earning multiplier, e.g. "x1.5".</summary>
+    /// <summary>
+    /// The earning multiplier, e.g. "x1.5".
+    /// </summary>
     public void UpdateEraningText(float earning)
     {
         earningText.text = "x" + earning;
     }
 
-    /// <summary>The earning text swells and shrinks back.</summary>
+    /// <summary>
+    /// The earning text swells and shrinks back.
+    /// </summary>
     public void MoneyEffect()
     {
         Transform t = earningText.transform;
@@ -147,7 +153,9 @@ public class UIMain : UIBase
         PlanMgr.Instance.MorePeople();
     }
 
-    /// <summary>The car-people guide gives the car people without a video.</summary>
+    /// <summary>
+    /// The car-people guide gives the car people without a video.
+    /// </summary>
     public void GuideCarPeople()
     {
         CarPeople();

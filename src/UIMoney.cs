@@ -1,7 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>A gold gain tip that hides itself after 2 s.</summary>
+/// <summary>
+/// A gold gain tip that hides itself after 2 s.
+/// </summary>
 public class UIMoney : UIBasePop
 {
     public Text text;
@@ -16,7 +18,9 @@ public class UIMoney : UIBasePop
         }
     }
 
-    /// <summary>Shows "+num", with " x2" when the gain was doubled.</summary>
+    /// <summary>
+    /// Shows "+num", with " x2" when the gain was doubled.
+    /// </summary>
     public void Tip(string num, bool isDouble = false)
     {
         text.text = "+" + num + (isDouble ? " x2" : "");

@@ -2,7 +2,9 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>A diamond gain tip that hides itself after 2 s, then runs end.</summary>
+/// <summary>
+/// A diamond gain tip that hides itself after 2 s, then runs end.
+/// </summary>
 public class UIMoney2 : UIBasePop
 {
     public Text text;

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>Holds every screen; opens and closes them and says whether the camera may move.</summary>
+/// <summary>
+/// Holds every screen; opens and closes them and says whether the camera may move.
+/// </summary>
 public class UIRoot : MonoBehaviour
 {
     public static UIRoot Instance;
@@ -25,9 +27,15 @@ public class UIRoot : MonoBehaviour
     public UICarPeople uiCarPeople;
     public bool canMoveCamera = true;
 
-    void Awake() { Instance = this; }
+    void Awake()
+    {
+        Instance = this;
+    }
 
-    public bool CanMoveCamera() { return canMoveCamera; }
+    public bool CanMoveCamera()
+    {
+        return canMoveCamera;
+    }
 
     public void Open(UIBase ui)
     {

@@ -1,4 +1,6 @@
-/// <summary>Scene choice; its buttons call PlanMgr.ResetScene(n).</summary>
+/// <summary>
+/// Scene choice; its buttons call PlanMgr.ResetScene(n).
+/// </summary>
 public class UIScenes : UIBase
 {
     /// <summary>

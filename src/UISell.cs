@@ -1,6 +1,8 @@
 using UnityEngine.UI;
 
-/// <summary>Sells the building of a plot for half its price.</summary>
+/// <summary>
+/// Sells the building of a plot for half its price.
+/// </summary>
 public class UISell : UIBase
 {
     public Text textGold;

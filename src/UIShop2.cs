@@ -1,7 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>Upgrades of a built plot (capacity, shop power, wait time, building level) and its sale.</summary>
+/// <summary>
+/// Upgrades of a built plot (capacity, shop power, wait time, building level) and its sale.
+/// </summary>
 public class UIShop2 : UIBase
 {
     public Transform guide0;

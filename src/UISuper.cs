@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>Offer of the super show: a rewarded video starts the dancers.</summary>
+/// <summary>
+/// Offer of the super show: a rewarded video starts the dancers.
+/// </summary>
 public class UISuper : UIBase
 {
     public GameObject doubleObj;
@@ -21,7 +23,9 @@ public class UISuper : UIBase
         UIRoot.Instance.Close(this);
     }
 
-    /// <summary>Guide path: the show starts without a video.</summary>
+    /// <summary>
+    /// Guide path: the show starts without a video.
+    /// </summary>
     public void GuideClose()
     {
         PlanMgr.Instance.SuperShow();

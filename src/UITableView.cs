@@ -27,7 +27,9 @@ public class UITableView : UIBase
         TurnReward();
     }
 
-    /// <summary>The guide's turn is free.</summary>
+    /// <summary>
+    /// The guide's turn is free.
+    /// </summary>
     public void GuideTurn()
     {
         TurnReward();

@@ -1,7 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>A short text tip that hides itself after 2 s.</summary>
+/// <summary>
+/// A short text tip that hides itself after 2 s.
+/// </summary>
 public class UITip : UIBasePop
 {
     public Text text;
