@@ -18,8 +18,6 @@ namespace UnityEngine
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-
-        public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
     public struct Vector3
@@ -59,7 +57,6 @@ namespace UnityEngine
 
         public override bool Equals(object other) { return other is Vector3 v && this == v; }
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public struct Color
@@ -69,7 +66,7 @@ namespace UnityEngine
         public float b;
         public float a;
 
-        public Color(float r, float g, float b, float a = 1)
+        public Color(float r, float g, float b, float a)
         {
             this.r = r;
             this.g = g;
@@ -82,17 +79,8 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x;
-        public float y;
-        public float width;
-        public float height;
-
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
         }
     }
 
