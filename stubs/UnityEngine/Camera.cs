@@ -56,7 +56,7 @@ namespace UnityEngine
         public Ray(Vector3 origin, Vector3 direction)
         {
             this.origin = origin;
-            this.direction = direction.normalized;
+            this.direction = direction;
         }
     }
 
