@@ -78,7 +78,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Vector3 c = box.transform.position + box.center;
+                Vector3 c = box.transform.position;
                 Vector3 e = Vector3.Scale(box.size, box.transform.lossyScale) * 0.5f;
                 float tMin = 0f;
                 float tMax = float.PositiveInfinity;
