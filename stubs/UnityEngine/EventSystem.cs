@@ -14,8 +14,8 @@ namespace UnityEngine.EventSystems
             current = this;
         }
 
-        // Every enabled raycast target Graphic of an active object under the point, topmost
-        // (last created) first.
+        // A result for every enabled raycast target Graphic of an active object under the point
+        // (the scripts only count them), topmost (last created) first.
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
@@ -33,7 +33,7 @@ namespace UnityEngine.EventSystems
                 Vector2 q = eventData.position;
                 if (q.x >= p.x - half.x && q.x <= p.x + half.x && q.y >= p.y - half.y && q.y <= p.y + half.y)
                 {
-                    raycastResults.Add(new RaycastResult { gameObject = g.gameObject });
+                    raycastResults.Add(new RaycastResult());
                 }
             }
         }
@@ -51,6 +51,5 @@ namespace UnityEngine.EventSystems
 
     public struct RaycastResult
     {
-        public GameObject gameObject;
     }
 }
