@@ -1,6 +1,6 @@
-// Plain stand-in for the Unity engine's Transform and RectTransform: a position, scale and Euler
-// angles in a parent chain (world position = parent position + parent scale x local position;
-// rotation is kept but not applied). Not Unity's code.
+// Plain stand-in for the Unity engine's Transform and RectTransform: a position and scale in a
+// parent chain (world position = parent position + parent scale x local position; a set rotation
+// is dropped). Not Unity's code.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,13 +9,12 @@ namespace UnityEngine
     {
         Vector3 local;
         Vector3 scale = Vector3.one;
-        Vector3 euler;
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition { get { return local; } set { local = value; } }
         public Vector3 localScale { get { return scale; } set { scale = value; } }
-        public Vector3 eulerAngles { get { return euler; } set { euler = value; } }
+        public Vector3 eulerAngles { set { } }
         public int childCount { get { return children.Count; } }
 
         public Vector3 lossyScale
@@ -72,7 +71,6 @@ namespace UnityEngine
         {
             local = source.local;
             scale = source.scale;
-            euler = source.euler;
         }
     }
 
