@@ -9,17 +9,11 @@ namespace UnityEngine.UI
         public int fontSize = 14;
         public FontStyle fontStyle = FontStyle.Normal;
 
-        private Font m_Font;
-
-        // A shared default font when none is set.
+        // A shared default font.
         public Font font
         {
             get
             {
-                if (m_Font != null)
-                {
-                    return m_Font;
-                }
                 if (s_DefaultFont == null)
                 {
                     s_DefaultFont = new Font();
@@ -27,7 +21,6 @@ namespace UnityEngine.UI
                 }
                 return s_DefaultFont;
             }
-            set { m_Font = value; }
         }
     }
 }
