@@ -70,7 +70,7 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue = 0) { return Data.ints.TryGetValue(key, out int v) ? v : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0) { return Data.floats.TryGetValue(key, out float v) ? v : defaultValue; }
+        public static float GetFloat(string key, float defaultValue) { return Data.floats.TryGetValue(key, out float v) ? v : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return Data.strings.TryGetValue(key, out string v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { Data.ints[key] = value; }
         public static void SetFloat(string key, float value) { Data.floats[key] = value; }
