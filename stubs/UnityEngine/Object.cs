@@ -118,21 +118,6 @@ namespace UnityEngine
             }
             return list;
         }
-
-        public override bool Equals(object other)
-        {
-            return ReferenceEquals(this, other);
-        }
-
-        public override int GetHashCode()
-        {
-            return RuntimeHelpers.GetHashCode(this);
-        }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -169,7 +154,7 @@ namespace UnityEngine
             }
         }
 
-        public GameObject(string name = "GameObject", params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0)
+        public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0)
         {
             PlayerLoop.objects.Add(this);
             foreach (Type t in components)
@@ -268,8 +253,8 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
-        public override string name { get { return owner.name; } set { owner.name = value; } }
+        public string tag { get { return owner.tag; } }
+        public override string name { get { return owner.name; } }
 
         internal void Attach(GameObject go)
         {
