@@ -50,12 +50,6 @@ namespace UnityEngine
             {
                 return Cloner.CloneObject(go, new Dictionary<object, object>());
             }
-            if (original is Component c)
-            {
-                var map = new Dictionary<object, object>();
-                Cloner.CloneObject(c.gameObject, map);
-                return (Object)map[c];
-            }
             Object copy = (Object)Cloner.CopyPlain(original, null);
             copy.name = original.name + "(Clone)";
             return copy;
@@ -72,23 +66,10 @@ namespace UnityEngine
 
         public static void DestroyImmediate(Object obj)
         {
-            if (!Alive(obj))
-            {
-                return;
-            }
-            if (obj is GameObject go)
+            if (Alive(obj) && obj is GameObject go)
             {
                 go.transform.SetParent(null, false);
                 go.MarkDestroyed();
-            }
-            else if (obj is Component c && !(c is Transform))
-            {
-                c.gameObject.components.Remove(c);
-                c.destroyed = true;
-            }
-            else
-            {
-                obj.destroyed = true;
             }
         }
 
@@ -120,7 +101,7 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    [AttributeUsage(AttributeTargets.Class)]
     public class RequireComponent : Attribute
     {
         public Type type;
@@ -157,13 +138,6 @@ namespace UnityEngine
         public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0)
         {
             PlayerLoop.objects.Add(this);
-            foreach (Type t in components)
-            {
-                if (!typeof(Transform).IsAssignableFrom(t))
-                {
-                    AddComponent(t);
-                }
-            }
         }
 
         internal GameObject(string name, bool rect)
