@@ -11,7 +11,7 @@ namespace UnityEngine
         // Plain: the screen point less the rect's position.
         public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
         {
-            Vector3 p = rect != null ? rect.position : Vector3.zero;
+            Vector3 p = rect.position;
             localPoint = new Vector2(screenPoint.x - p.x, screenPoint.y - p.y);
             return true;
         }

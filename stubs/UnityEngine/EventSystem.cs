@@ -24,7 +24,7 @@ namespace UnityEngine.EventSystems
             {
                 Graphic g = graphics[i];
                 RectTransform rt = g.rectTransform;
-                if (!g.enabled || !g.raycastTarget || rt == null)
+                if (!g.enabled || !g.raycastTarget)
                 {
                     continue;
                 }

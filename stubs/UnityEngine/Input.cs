@@ -11,17 +11,17 @@ namespace UnityEngine
 
         public static bool GetMouseButtonDown(int button)
         {
-            return button == 0 && mouseHeld && !s_WasHeld;
+            return mouseHeld && !s_WasHeld;
         }
 
         public static bool GetMouseButton(int button)
         {
-            return button == 0 && mouseHeld;
+            return mouseHeld;
         }
 
         public static bool GetMouseButtonUp(int button)
         {
-            return button == 0 && !mouseHeld && s_WasHeld;
+            return !mouseHeld && s_WasHeld;
         }
 
         // Called by the player loop at the end of each frame.

@@ -51,7 +51,7 @@ namespace UnityEngine
         {
             Vector3 d = target - current;
             float m = d.magnitude;
-            return m <= maxDistance || m == 0 ? target : current + d / m * maxDistance;
+            return m <= maxDistance ? target : current + d / m * maxDistance;
         }
 
         public override bool Equals(object other) { return other is Vector3 v && this == v; }
