@@ -309,7 +309,7 @@ namespace UnityEngine
         /// <summary>What Unity would keep of a script's field: serialisable values only.</summary>
         static bool Serialized(FieldInfo f)
         {
-            if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)
+            if (!f.IsPublic)
             {
                 return false;
             }
@@ -408,10 +408,5 @@ namespace UnityEngine
             }
             return value;
         }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute
-    {
     }
 }

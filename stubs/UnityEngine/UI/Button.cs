@@ -5,10 +5,6 @@ namespace UnityEngine.UI
 {
     public class Button : MonoBehaviour
     {
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public UnityEvent onClick = new UnityEvent();
     }
 }
