@@ -28,6 +28,6 @@ namespace UnityEngine
 
     public class GUIStyleState
     {
-        public Color textColor = Color.white;
+        public Color textColor;
     }
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static int targetFrameRate = -1;
+        public static int targetFrameRate;
         public static string persistentDataPath = Path.Combine(AppContext.BaseDirectory, "PersistentData");
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
     }
@@ -30,7 +30,7 @@ namespace UnityEngine
 
     public class Logger
     {
-        public bool logEnabled = true;
+        public bool logEnabled;
     }
 
     public static class Debug

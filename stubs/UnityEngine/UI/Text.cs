@@ -17,7 +17,6 @@ namespace UnityEngine.UI
                 if (s_DefaultFont == null)
                 {
                     s_DefaultFont = new Font();
-                    s_DefaultFont.name = "Default";
                 }
                 return s_DefaultFont;
             }
