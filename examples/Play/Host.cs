@@ -339,14 +339,7 @@ public static class Host
         UIGuideView guide = guideObj.AddComponent<UIGuideView>();
         guide.guideNotClick = UI("guideNotClick", guideObj.transform, 0, 0, 720, 1280);
         guide.guideNotClick.AddComponent<Image>();
-        GameObject hand = Button("Guide", guideObj.transform, 0, 0, () => guide.Click());
-        foreach (FieldInfo f in typeof(UIGuideView).GetFields())
-        {
-            if (f.Name == "hand")
-            {
-                f.SetValue(guide, f.FieldType == typeof(GameObject) ? (object)hand : hand.transform);
-            }
-        }
+        guide.hand = Button("Guide", guideObj.transform, 0, 0, () => guide.Click()).transform;
         Fill(guide);
         guide.guideNotClick.SetActive(false);
         guideObj.SetActive(false);

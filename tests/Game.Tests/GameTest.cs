@@ -68,6 +68,7 @@ public abstract class GameTest : IDisposable
         }
     }
 
+    /// <summary>No script threw while the test ran.</summary>
     public void Dispose()
     {
         PlayerLoop.Clear();
@@ -76,5 +77,6 @@ public abstract class GameTest : IDisposable
         {
             Directory.Delete(saveDir, true);
         }
+        Assert.Empty(PlayerLoop.errors);
     }
 }

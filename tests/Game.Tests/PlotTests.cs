@@ -146,7 +146,6 @@ public class PlotTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("GameGuide"));
         TapPlot(0);
         Assert.True(Root.uiLandLock.gameObject.activeSelf);
-        Assert.Empty(PlayerLoop.errors);
     }
 
     [Fact]

@@ -18,7 +18,6 @@ public class StartTests : GameTest
         Host.Run(0.6f);
         Assert.Equal("UI", SceneManager.GetActiveScene().name);
         Assert.NotNull(PlanMgr.Instance);
-        Assert.Empty(PlayerLoop.errors);
     }
 
     [Fact]
@@ -29,7 +28,6 @@ public class StartTests : GameTest
         Assert.Equal(new[] { 1, 0, 0, 0, 0, 0 }, PlanMgr.Instance.grounds.ConvertAll(g => g.groundState));
         long price = System.Convert.ToInt64(ProtobufMsg.Instance.house.Items[0].NeedGold);
         Assert.Equal(price + 100, GameData.Instance.GetMoney(MoneyType.Gold));
-        Assert.Empty(PlayerLoop.errors);
     }
 
     [Fact]
@@ -47,7 +45,6 @@ public class StartTests : GameTest
         Assert.True(Host.Click("Guide"));
         Assert.True(Host.Click("Guide"));
         Assert.Equal(1, g.buildingLevel);
-        Assert.Empty(PlayerLoop.errors);
     }
 
     [Fact]

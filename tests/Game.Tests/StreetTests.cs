@@ -72,7 +72,6 @@ public class StreetTests : GameTest
         long smile = GameData.Instance.GetMoney(MoneyType.Smile);
         StepUntil(() => first == null);
         Assert.Equal(smile + 1, GameData.Instance.GetMoney(MoneyType.Smile));
-        Assert.Empty(PlayerLoop.errors);
     }
 
     [Fact]
@@ -101,8 +100,8 @@ public class StreetTests : GameTest
     {
         Start(0);
         Object.Instantiate(Plan.peoples[0]).SetActive(true);
+        // The frame runs without an error (GameTest checks on disposal).
         Host.Run(Host.Frame);
-        Assert.Empty(PlayerLoop.errors);
     }
 
     [Fact]
@@ -121,7 +120,6 @@ public class StreetTests : GameTest
         StepUntil(() => next == null);
         Assert.Empty(Plan.thiefController);
         Assert.Equal(gold + 50, Gold);
-        Assert.Empty(PlayerLoop.errors);
     }
 
     [Fact]
@@ -141,7 +139,6 @@ public class StreetTests : GameTest
         Assert.Equal(gold + coin, Gold);
         Assert.Empty(Plan.lajiList);
         Assert.False(piece);
-        Assert.Empty(PlayerLoop.errors);
     }
 
     [Fact]
@@ -162,7 +159,6 @@ public class StreetTests : GameTest
         Assert.False(shop.couldClick);
         Assert.False(shop.ui.saleObj.activeSelf);
         Assert.Equal(1, Plan.isSaling);
-        Assert.Empty(PlayerLoop.errors);
     }
 
     [Fact]
@@ -182,7 +178,6 @@ public class StreetTests : GameTest
         Assert.Equal(2f, Plan.GetEarning());
         Host.Run(0.1f);
         Assert.InRange(UIRoot.Instance.uiMain.saleProgress.fillAmount, progress - 0.001f, progress);
-        Assert.Empty(PlayerLoop.errors);
     }
 
     [Fact]
@@ -203,7 +198,6 @@ public class StreetTests : GameTest
         var before = Plan.peoplesController.ToList();
         StepUntil(() => Plan.peoplesController.Except(before).Any());
         Assert.Equal(5, Plan.peoplesController.Except(before).Count());
-        Assert.Empty(PlayerLoop.errors);
     }
 
     [Fact]
@@ -253,6 +247,5 @@ public class StreetTests : GameTest
             }
         }
         Assert.True(paid[0] > 0 && paid[1] > 0);
-        Assert.Empty(PlayerLoop.errors);
     }
 }
