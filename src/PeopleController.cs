@@ -17,7 +17,8 @@ public class PeopleController : MonoBehaviour
     public int consumerPower;
 
     private GroundItem ground;
-    // The uuid of the shop whose seat was taken: a swap or a sale changes the plot's uuid.
+    // The uuid of the shop whose seat was taken, or -1 (no shop) once a swap or a sale has
+    // changed the plot's uuid: the seat stays lost even if the shop comes back.
     private int seatUuid;
     private float eatTime;
     private bool isCar;
@@ -25,6 +26,10 @@ public class PeopleController : MonoBehaviour
 
     void Update()
     {
+        if (ground != null && ground.uuid != seatUuid)
+        {
+            seatUuid = -1;
+        }
         if (isEatting == true)
         {
             eatTime -= Time.deltaTime;

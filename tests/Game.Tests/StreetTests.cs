@@ -84,8 +84,15 @@ public class StreetTests : GameTest
         Host.Click("Move");
         Host.Drag(At(0).x, At(0).y, At(1).x, At(1).y);
         Assert.Equal(new[] { 1, 0 }, new[] { shops[0].uuid, shops[1].uuid });
-        for (int i = 0; i < 1800; i++)
+        for (int i = 0; i < 1860; i++)
         {
+            if (i == 60)
+            {
+                // Swapped back a second later: the seats taken before stay lost.
+                Host.Click("Move");
+                Host.Drag(At(0).x, At(0).y, At(1).x, At(1).y);
+                Assert.Equal(new[] { 0, 1 }, new[] { shops[0].uuid, shops[1].uuid });
+            }
             Host.Run(Host.Frame);
             foreach (GroundItem g in shops)
             {
