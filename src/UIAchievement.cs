@@ -280,7 +280,7 @@ public class UIAchievement : UIBase
 
     /// <summary>
     /// Promotes in-progress achievements that reached their target to claimable, shows a tip and
-    /// sends an analytics event; the red dot reflects states already claimable before this pass.
+    /// sends an analytics event; the red dot shows while any achievement is claimable.
     /// </summary>
     public void UpdateAchieveCanGet()
     {
@@ -303,6 +303,7 @@ public class UIAchievement : UIBase
                 continue;
             }
             GameData.Instance.SaveAchieve(i, 1);
+            isFind = true;
             UIRoot.Instance.uiTip.Tip( GetLockDesc(i));
 
             // Doubled braces are literal JSON braces inside string.Format.
@@ -321,10 +322,10 @@ public class UIAchievement : UIBase
         AchieveItem item = o.GetComponent<AchieveItem>();
         if(GameData.Instance.achieveList[item.achieveId]==1)
         {
-            GameData.Instance.SaveAchieve(item.achieveId, 2);
-            // Diamonds are added without saving here; the later achievement save is expected to
-            // persist them.
+            // Diamonds are added without saving here; the achievement save that follows persists
+            // them together with the claim.
             GameData.Instance.MoneyNotSave(MoneyType.Diamond, achieveList.Items[item.achieveId].Diamonds);
+            GameData.Instance.SaveAchieve(item.achieveId, 2);
             num += achieveList.Items[item.achieveId].Diamonds;
             UpdateAchieveItems();
         }

@@ -63,6 +63,8 @@ public class HudTests : GameTest
         claim(0);
         Assert.Equal(20, GameData.Instance.GetMoney(MoneyType.Diamond));
         Assert.Equal(2, GameData.Instance.achieveList[2]);
+        // The diamonds are saved with the claim.
+        Assert.Equal("20", PlayerPrefs.GetString("money1"));
         // Claimable first, then running, the claimed one last; claiming it again pays nothing.
         Assert.Equal(5, row(0).achieveId);
         Assert.Equal(2, row(6).achieveId);
