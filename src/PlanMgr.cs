@@ -304,6 +304,7 @@ public class PlanMgr : MonoBehaviour
                 {
                     isMovingGround.buildingObj.transform.localPosition = Vector3.zero;
                 }
+                isMovingGround.EnableAnim();
             }
             if (moveSwitch == true)
             {
@@ -383,10 +384,12 @@ public class PlanMgr : MonoBehaviour
                     {
                         if (isMovingGround.buildingId == -1)//没有建筑
                         {
+                            isMovingGround.EnableAnim();
                             return;
                         }
                         if (moveSwitch == false)
                         {
+                            isMovingGround.EnableAnim();
                             return;
                         }
                         // Swapping two grounds: every field of the dragged ground is cached first,
@@ -712,9 +715,8 @@ public class PlanMgr : MonoBehaviour
             {
                 res = Resources.Load<GameObject>("Building/" + item.buildingId + "/" + 0);
             }
-            // The shared mesh is copied with Instantiate rather than assigned directly, so each
-            // building owns its mesh instance.
-            item.buildingObj.GetComponent<MeshFilter>().mesh = Instantiate(res.GetComponent<MeshFilter>().sharedMesh);
+            // The prefab's mesh is shared, not copied, so an upgrade leaves no mesh copy behind.
+            item.buildingObj.GetComponent<MeshFilter>().sharedMesh = res.GetComponent<MeshFilter>().sharedMesh;
             item.buildingObj.transform.parent = item.gameObject.transform;
             item.buildingObj.transform.localPosition = Vector3.zero;
             item.UpdateLittleObj();
@@ -1234,8 +1236,8 @@ public class PlanMgr : MonoBehaviour
             doubleTempTime -= Time.deltaTime;
             if (doubleTempTime < 0)
             {
-                // When the offer expires, only the first clickable ground is cleared before
-                // returning to state 1.
+                // When the offer expires, only the first clickable ground is cleared, and the state
+                // returns to 1 even if that shop was sold meanwhile.
                 for (int i = 0; i < grounds.Count; i++)
                 {
                     if (grounds[i].couldClick == true)
@@ -1248,6 +1250,7 @@ public class PlanMgr : MonoBehaviour
                         break;
                     }
                 }
+                isSaling = 1;
             }
         }
         else if (isSaling == 1)

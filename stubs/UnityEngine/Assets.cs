@@ -30,6 +30,7 @@ namespace UnityEngine
         public Mesh sharedMesh
         {
             get { return mesh; }
+            set { mesh = value; }
         }
     }
 
