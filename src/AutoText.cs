@@ -33,7 +33,7 @@ public class AutoText : MonoBehaviour {
             if (weight > maxWeight)
             {
                 weight = a.advance;
-                if (isCharBase(temp[i]))
+                if (isCharBase(temp[i]) && i >= 2)
                 {
                     temp.Insert(i - 2, ' ');
                 }

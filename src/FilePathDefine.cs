@@ -29,7 +29,11 @@ public class FilePathDefine : MonoBehaviour
     public static string GetStreamingUrl()
     {
         
+#if UNITY_ANDROID && !UNITY_EDITOR
         return Application.streamingAssetsPath;
+#else
+        return "file://" + Application.streamingAssetsPath;
+#endif
     }
     /// <summary>
     /// 获取 persistent 目录
