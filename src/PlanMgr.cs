@@ -141,17 +141,16 @@ public class PlanMgr : MonoBehaviour
         SoundMgr.Instance.Pool(11);
         SoundMgr.Instance.PlaySound(1);
         EffectMgr.Instance.Pool(effectGold);
-        // -1 is Unity's SleepTimeout.NeverSleep.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Application.targetFrameRate = 60;
         // All Unity logging is switched off at startup.
         Debug.unityLogger.logEnabled = false;
         DataInit();
         generateInterval = generateIntervalMax;
         // Touch handlers are added on each Init and never removed in this class.
-        GameMgr.TouchStart += new GameMgr.TouchHandle(TouchStart);
-        GameMgr.Touching += new GameMgr.TouchHandle(Touching);
-        GameMgr.TouchEnd += new GameMgr.TouchHandle(TouchEnd);
+        GameMgr.TouchStart += TouchStart;
+        GameMgr.Touching += Touching;
+        GameMgr.TouchEnd += TouchEnd;
         LoadBuff();
         DayNightMgr.DayLoad();
         UIRoot.Instance.uiMain.Init();

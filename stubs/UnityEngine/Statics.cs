@@ -28,6 +28,11 @@ namespace UnityEngine
         public static int height = 1280;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public class Logger
     {
         public bool logEnabled;
