@@ -406,7 +406,7 @@ public class PlanMgr : MonoBehaviour
                         GameObject moveObj = isMovingGround.moveObj;
                         bool isDouble = isMovingGround.isDouble;
                         bool couldClick = isMovingGround.couldClick;
-                        float sec = isMovingGround.doubleSec;
+                        float doubleSec = isMovingGround.doubleSec;
                         GameObject saleObj = isMovingGround.saleObj;
                         // Both level UIs are destroyed and rebuilt after the swap, because each
                         // BuildingUIController is bound to its GroundItem through the click
@@ -458,7 +458,7 @@ public class PlanMgr : MonoBehaviour
                         item.buildingObj.transform.localPosition = Vector3.zero;
                         item.isDouble = isDouble;
                         item.couldClick = couldClick;
-                        item.doubleSec = sec;
+                        item.doubleSec = doubleSec;
                         item.guest = 0;
                         item.guestReally = 0;
                         item.pro0 = pro0;
@@ -621,7 +621,7 @@ public class PlanMgr : MonoBehaviour
             GameObject eff = Instantiate(_effect);
             eff.transform.position = _pos;
             eff.transform.localScale = Vector3.one * scale;
-            eff.gameObject.SetActive(true);
+            eff.SetActive(true);
             if (_parent == null)
             {
                 eff.transform.SetParent(effectNode);
@@ -919,19 +919,19 @@ public class PlanMgr : MonoBehaviour
                 y = 1;
                 z = 4;
             }
-            Vector3 end = new Vector3(x, y, z);
+            Vector3 pos = new Vector3(x, y, z);
             GameObject eff = Instantiate(effectLampyridae);
             eff.transform.localScale = Vector3.one;
-            eff.transform.localPosition = end;
+            eff.transform.localPosition = pos;
             lampyridaeList.Add(eff);
         }
     }
 
     public void RemoveLampyridae()
     {
-        foreach (GameObject laji in lampyridaeList)
+        foreach (GameObject lampyridae in lampyridaeList)
         {
-            DestroyImmediate(laji);
+            DestroyImmediate(lampyridae);
         }
         lampyridaeList.Clear();
     }
@@ -942,23 +942,23 @@ public class PlanMgr : MonoBehaviour
     /// </summary>
     public void UpdateEndPos()
     {
-        int tempNum = 0;
+        int openNum = 0;
         for (int i = 0; i < grounds.Count; i++)
         {
             if (grounds[i].groundState != 0)
             {
-                tempNum += 1;
+                openNum += 1;
             }
         }
-        if (tempNum < 8)
+        if (openNum < 8)
         {
             endTransform = endPosList[0];
         }
-        else if (tempNum >= 8 && tempNum < 15)
+        else if (openNum >= 8 && openNum < 15)
         {
             endTransform = endPosList[1];
         }
-        else if (tempNum >= 15 && tempNum < 20)
+        else if (openNum >= 15 && openNum < 20)
         {
             endTransform = endPosList[2];
         }
@@ -991,19 +991,19 @@ public class PlanMgr : MonoBehaviour
                 // every locked ground shows the price of the next purchase.
                 int moneyType = ProtobufMsg.Instance.site.Items[GameData.Instance.haveGround].Coin;
                 int openlevel = ProtobufMsg.Instance.site.Items[GameData.Instance.haveGround].Openlevel;
-                bool lv = GameData.Instance.level >= openlevel;
-                long num = ProtobufMsg.Instance.site.Items[GameData.Instance.haveGround].Number;
-                bool want = GameData.Instance.GetMoney((MoneyType)moneyType) >= num;
+                bool levelReached = GameData.Instance.level >= openlevel;
+                long price = ProtobufMsg.Instance.site.Items[GameData.Instance.haveGround].Number;
+                bool canAfford = GameData.Instance.GetMoney((MoneyType)moneyType) >= price;
                 if (grounds[i].lockBuilding == null)
                 {
                     GenerateUILock(grounds[i]);
                 }
-                if (lv)
+                if (levelReached)
                 {
                     if (grounds[i].lockBuilding != null)
                     {
                         grounds[i].lockBuilding.Unable();
-                        if (want)
+                        if (canAfford)
                         {
                             grounds[i].lockBuilding.OnAnimator();
                         }
@@ -1172,7 +1172,6 @@ public class PlanMgr : MonoBehaviour
         {
             generateInterval = generateIntervalMax;
             generateStart = true;
-            int level = GameData.Instance.level;
             generateNum = (int)ProtobufMsg.Instance.level.Items[GameData.Instance.roleGenerate].GuestNumProperty;
             if (isMorePeople == true)
             {
@@ -1266,16 +1265,16 @@ public class PlanMgr : MonoBehaviour
                 isSaling = 0;
                 int firstDouble = PlayerPrefs.GetInt("pickCoin", 0);
                 List<int> list = new List<int>(groundType.Keys);
-                int title = UnityEngine.Random.Range(0, list.Count);
+                int typeIndex = UnityEngine.Random.Range(0, list.Count);
                 foreach (int type in groundType.Keys)
                 {
                     // On the first ever offer (pickCoin 0), the first building type and its first
                     // ground are chosen so the guide always points to the same place.
                     if (firstDouble == 0)
                     {
-                        title = 0;
+                        typeIndex = 0;
                     }
-                    if (type == list[title])
+                    if (type == list[typeIndex])
                     {
                         int p = UnityEngine.Random.Range(0, groundType[type].Count);
                         if (firstDouble == 0)
@@ -1424,16 +1423,16 @@ public class PlanMgr : MonoBehaviour
             y = 0.1f;
             z = 4;
         }
-        Vector3 end = new Vector3(x, y, z);
-        GameObject cc = Instantiate(laji[c]);
-        cc.transform.localScale = Vector3.one;
-        cc.transform.position = end;
-        lajiList.Add(cc);
+        Vector3 pos = new Vector3(x, y, z);
+        GameObject garbage = Instantiate(laji[c]);
+        garbage.transform.localScale = Vector3.one;
+        garbage.transform.position = pos;
+        lajiList.Add(garbage);
         // The very first piece is moved to a fixed spot near the start camera for the garbage
         // guide.
         if (PlayerPrefs.GetInt("garbageGuide") == 0)
         {
-            cc.transform.position = new Vector3(-1, 0.1f, -3);
+            garbage.transform.position = new Vector3(-1, 0.1f, -3);
         }
         if (UIRoot.Instance.canMoveCamera)
         {
@@ -1441,9 +1440,9 @@ public class PlanMgr : MonoBehaviour
             if (garbageGuide == 0)
             {
                 PlayerPrefs.SetInt("garbageGuide", 1);
-                UIRoot.Instance.uiGuideView.OpenGuide(9, cc.transform, false, new Vector2(0, 30), delegate ()
+                UIRoot.Instance.uiGuideView.OpenGuide(9, garbage.transform, false, new Vector2(0, 30), delegate ()
                 {
-                    RemoveGarbage(cc);
+                    RemoveGarbage(garbage);
                 });
             }
         }
@@ -1463,11 +1462,11 @@ public class PlanMgr : MonoBehaviour
         {
             // The list check inside OnComplete means the gold is only added once, even if
             // RemoveGarbage runs twice for the same object.
-            if (lajiList.Contains(o.transform.gameObject))
+            if (lajiList.Contains(o))
             {
                 o.transform.GetChild(0).GetComponent<BoxCollider>().enabled = false;
-                lajiList.Remove(o.transform.gameObject);
-                Destroy(o.transform.gameObject);
+                lajiList.Remove(o);
+                Destroy(o);
                 GameData.Instance.MoneyNotSave(MoneyType.Gold, coin);
             }
         });
@@ -1967,17 +1966,17 @@ public class PlanMgr : MonoBehaviour
 
     public void LoadBuff()
     {
-        string time = PlayerPrefs.GetString("buffTime", string.Empty);
-        string num = PlayerPrefs.GetString("buffEarning", string.Empty);
+        string timeStr = PlayerPrefs.GetString("buffTime", string.Empty);
+        string earningStr = PlayerPrefs.GetString("buffEarning", string.Empty);
         // Only the time string is checked. The earning string is expected to exist whenever the
         // time string does.
-        if (time.Equals(string.Empty))
+        if (timeStr.Equals(string.Empty))
         {
             return;
         }
-        float[] timef = EasyCode.GetFloat(time.TrimEnd('_'), '_');
+        float[] timef = EasyCode.GetFloat(timeStr.TrimEnd('_'), '_');
         buffTime = new List<float>(timef);
-        float[] earningf = EasyCode.GetFloat(num.TrimEnd('_'), '_');
+        float[] earningf = EasyCode.GetFloat(earningStr.TrimEnd('_'), '_');
         buff = new List<float>(earningf);
         for (int i = 0; i < earningf.Length; i++)
         {
