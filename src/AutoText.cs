@@ -13,33 +13,32 @@ public class AutoText : MonoBehaviour {
         
         // The width limit is the rect's sizeDelta.x, compared against glyph advances at the text's
         // font size.
-        float maxWeight = text.rectTransform.sizeDelta.x;
+        float maxWidth = text.rectTransform.sizeDelta.x;
         // Glyphs must be requested into the font texture before GetCharacterInfo, or their info
         // comes back empty with zero advance.
         text.font.RequestCharactersInTexture(text.text, text.fontSize, text.fontStyle);
        
-        CharacterInfo a = new CharacterInfo();
+        CharacterInfo info = new CharacterInfo();
 
-        List<char> temp = new List<char>(text.text.ToCharArray());
-        List<int> lineEndPos = new List<int>();
+        List<char> chars = new List<char>(text.text.ToCharArray());
         
-        int weight = 0;
-        for (int i = 0; i < temp.Count; i++)
+        int width = 0;
+        for (int i = 0; i < chars.Count; i++)
         {
-            text.font.GetCharacterInfo(temp[i], out a, text.fontSize);
-            weight += a.advance;
+            text.font.GetCharacterInfo(chars[i], out info, text.fontSize);
+            width += info.advance;
             // Once the running width passes the limit, the overflowing glyph starts the next line,
             // so the width restarts from its advance.
-            if (weight > maxWeight)
+            if (width > maxWidth)
             {
-                weight = a.advance;
-                if (isCharBase(temp[i]) && i >= 2)
+                width = info.advance;
+                if (isFullWidthMark(chars[i]) && i >= 2)
                 {
-                    temp.Insert(i - 2, ' ');
+                    chars.Insert(i - 2, ' ');
                 }
             }
         }
-        text.text = new string(temp.ToArray());
+        text.text = new string(chars.ToArray());
     }
     
     
@@ -52,7 +51,7 @@ public class AutoText : MonoBehaviour {
     /// <summary>
     /// Only the four full-width marks count; half-width commas or stops return false.
     /// </summary>
-    bool isCharBase(char c)
+    bool isFullWidthMark(char c)
     {
         if (c.Equals('，'))
         {
@@ -82,22 +81,22 @@ public class AutoText : MonoBehaviour {
     /// </summary>
     int GetTextLength(Text _text)
     {
-        int weight = 0;
+        int width = 0;
 
         _text.font.RequestCharactersInTexture(_text.text, _text.fontSize,
             _text.fontStyle);
         
-        CharacterInfo a = new CharacterInfo();
+        CharacterInfo info = new CharacterInfo();
         
         char[] chars = _text.text.ToCharArray();
 
         for (int i = 0; i < chars.Length; i++)
         {
-            _text.font.GetCharacterInfo(chars[i], out a, _text.fontSize);
-            weight += a.advance;
+            _text.font.GetCharacterInfo(chars[i], out info, _text.fontSize);
+            width += info.advance;
         }
 
-        return weight;
+        return width;
     }
  
 }
