@@ -2,25 +2,26 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Achievement list screen; num totals diamonds claimed while open, shown as one tip on close.
+/// Achievement list screen; diamondsGot totals diamonds claimed while open, shown as one tip on
+/// close.
 /// </summary>
 public class UIAchievement : UIBase
 {
     public GameObject achieveItem;
     public Transform grid;
-    int num;
+    int diamondsGot;
     public override void Open()
     {
         // Reset so the close tip only counts claims from this opening.
-        num = 0;
+        diamondsGot = 0;
         UpdateAchieveItems();
     }
 
     public void Close()
     {
-        if (num > 0)
+        if (diamondsGot > 0)
         {
-            UIRoot.Instance.uiMoney2.Tip(num.GetLongString(), null);
+            UIRoot.Instance.uiMoney2.Tip(diamondsGot.GetLongString(), null);
         }
         UIRoot.Instance.Close(this);
     }
@@ -40,7 +41,7 @@ public class UIAchievement : UIBase
                 GameObject go = GameObject.Instantiate(achieveItem);
                 go.transform.SetParent(grid);
                 go.transform.localScale = Vector3.one;
-                go.gameObject.SetActive(true);
+                go.SetActive(true);
             }
         }
 
@@ -70,7 +71,7 @@ public class UIAchievement : UIBase
                 achieveItem.get.gameObject.SetActive(true);
                 achieveItem.diamond.text = achieveList.Items[i].Diamonds.ToString();
 
-                achieveItem.tittle.text = LanguageMgr.Instance.GetById(achieveList.Items[i].Name)+"";
+                achieveItem.tittle.text = LanguageMgr.Instance.GetById(achieveList.Items[i].Name);
                 achieveItem.tittleDes.text = GetLockDesc(i);
                 achieveItem.icon.sprite = Resources.Load<Sprite>("UI/achievement/" + achieveList.Items[i].Icon);
                 achieveItem.achieveId = i;
@@ -90,7 +91,7 @@ public class UIAchievement : UIBase
                 // button.
                 achieveItem.get.GetComponent<Image>().enabled = false;
                 achieveItem.get.GetComponent<Button>().enabled = false;
-                achieveItem.tittle.text = LanguageMgr.Instance.GetById(achieveList.Items[i].Name) + "";
+                achieveItem.tittle.text = LanguageMgr.Instance.GetById(achieveList.Items[i].Name);
                 achieveItem.tittleDes.text = GetLockDesc(i);
                 achieveItem.icon.sprite = Resources.Load<Sprite>("UI/achievement/" + achieveList.Items[i].Icon);
                 achieveItem.progress.fillAmount = GetProgress(i);
@@ -110,7 +111,7 @@ public class UIAchievement : UIBase
                 achieveItem.diamond.transform.parent.parent.gameObject.SetActive(false);
                 achieveItem.get.gameObject.SetActive(false);
 
-                achieveItem.tittle.text = LanguageMgr.Instance.GetById(achieveList.Items[i].Name) + "";
+                achieveItem.tittle.text = LanguageMgr.Instance.GetById(achieveList.Items[i].Name);
                 achieveItem.tittleDes.text = GetLockDesc(i);
                 achieveItem.icon.sprite = Resources.Load<Sprite>("UI/achievement/" + achieveList.Items[i].Icon);
                 achieveItem.achieveId = i;
@@ -126,26 +127,26 @@ public class UIAchievement : UIBase
     public string GetLockDesc(int id)
     {
         string desParam = ProtobufMsg.Instance.achieve.Items[id].Parameter;
-        string desText = LanguageMgr.Instance.GetById(ProtobufMsg.Instance.achieve.Items[id].Desc) + "";
+        string desText = LanguageMgr.Instance.GetById(ProtobufMsg.Instance.achieve.Items[id].Desc);
         if (desParam.Contains("_"))
         {
-            var temp = desParam.Split('_');
-            var temps = desText.Split('_');
+            var paramParts = desParam.Split('_');
+            var textParts = desText.Split('_');
             string desNew = string.Empty;
-            for (int m = 0; m < temp.Length; m++)
+            for (int m = 0; m < paramParts.Length; m++)
             {
                 // The text must have one more '_'-separated piece than the parameter has.
-                desNew += temps[m] + temp[m];
+                desNew += textParts[m] + paramParts[m];
             }
-            desNew += temps[temps.Length - 1];
+            desNew += textParts[textParts.Length - 1];
             return desNew;
         }
         else
         {
             // A single value may carry a decimal part; only the integer part before '.' is used,
             // formatted by GetLongString.
-            string canshu = desParam.Split('.')[0];
-            desText = desText.Replace("_", System.Convert.ToInt64(canshu).GetLongString());
+            string integerPart = desParam.Split('.')[0];
+            desText = desText.Replace("_", System.Convert.ToInt64(integerPart).GetLongString());
             return desText;
         }
     }
@@ -172,11 +173,7 @@ public class UIAchievement : UIBase
         }
         if (type == 1)
         {
-            // The loop only repeats the same assignment; the result is the built count.
-            for (int i = ProtobufMsg.Instance.house.Items.Count - 1; i >= 0; i--)
-            {
-                current = GameData.Instance.buildingsBuild.Count;
-            }
+            current = GameData.Instance.buildingsBuild.Count;
         }
         else if (type == 2)
         {
@@ -288,7 +285,7 @@ public class UIAchievement : UIBase
         bool isFind = false;
         for (int i = 0; i < achieveList.Items.Count; i++)
         {
-            if((GameData.Instance.achieveList[i]==1))
+            if(GameData.Instance.achieveList[i]==1)
             {
                 isFind = true;
             }
@@ -326,7 +323,7 @@ public class UIAchievement : UIBase
             // them together with the claim.
             GameData.Instance.MoneyNotSave(MoneyType.Diamond, achieveList.Items[item.achieveId].Diamonds);
             GameData.Instance.SaveAchieve(item.achieveId, 2);
-            num += achieveList.Items[item.achieveId].Diamonds;
+            diamondsGot += achieveList.Items[item.achieveId].Diamonds;
             UpdateAchieveItems();
         }
     }
