@@ -37,7 +37,7 @@ public class ThiefController : MonoBehaviour
         {
             // Starts above any real distance so the first valid candidate always wins.
             float disMin = int.MaxValue;
-            PeopleController thief = null;
+            PeopleController nearest = null;
             var peopleList = PlanMgr.Instance.peoplesController;
             for (int i = 0; i < peopleList.Count; i++)
             {
@@ -54,10 +54,10 @@ public class ThiefController : MonoBehaviour
                 if (dis<disMin)
                 {
                     disMin = dis;
-                    thief = peopleList[i];
+                    nearest = peopleList[i];
                 }
             }
-            if(thief==null)
+            if(nearest==null)
             {
                 return;
             }

@@ -26,18 +26,18 @@ public class UIDayGet : UIBase
 
     void Init()
     {
-        var day = LanguageMgr.Instance.GetById(149).Split('_');
+        var dayParts = LanguageMgr.Instance.GetById(149).Split('_');
         // The localized template has three '_'-separated pieces around the sale day and target
         // count.
-        this.day.text = day[0]+GameData.Instance.saleDay + day[1]+ DayNightMgr.getCount[1].GetLongString()+day[2];
+        day.text = dayParts[0]+GameData.Instance.saleDay + dayParts[1]+ DayNightMgr.getCount[1].GetLongString()+dayParts[2];
         des.text =LanguageMgr.Instance.GetById(154)+ DayNightMgr.GetTaskDescripts();
         reward.text = LanguageMgr.Instance.GetById(155)+DayNightMgr.GetNumber().GetLongString() + LanguageMgr.Instance.GetById(153);
         progress.fillAmount = DayNightMgr.GetProgress();
         progressText.text =  DayNightMgr.GetProgressText();
         bool isCom = DayNightMgr.GetComplete();
         isComplete.text = isCom?LanguageMgr.Instance.GetById(156): LanguageMgr.Instance.GetById(157);
-        receive.gameObject.SetActive(isCom);
-        receive2.gameObject.SetActive(isCom);
+        receive.SetActive(isCom);
+        receive2.SetActive(isCom);
         closeObj.SetActive(!isCom);
         red.SetActive(isCom);
         // Reset each opening so an earlier video does not double a later reward.
@@ -69,8 +69,8 @@ public class UIDayGet : UIBase
         // Doubles the pending reward and hides the video button so it cannot be watched twice.
         watch = 2;
         receive2.SetActive(false);
-        var item = EasyCode.StringToJsonShoppingStreet("from", "buff(5)");
-        UnityCall.Instance.sendEvent("rewardvideo_active", item);
+        var json = EasyCode.StringToJsonShoppingStreet("from", "buff(5)");
+        UnityCall.Instance.sendEvent("rewardvideo_active", json);
     }
     private void OnVedioFail()
     {

@@ -78,8 +78,8 @@ public class UIDayGet2 : UIBase
         // Always twice the base amount, so watching more than once cannot stack.
         money = DayNightMgr.GetNumber()*2;
         doubleObj.SetActive(false);
-        var item = EasyCode.StringToJsonShoppingStreet("from", "buff(4)");
-        UnityCall.Instance.sendEvent("rewardvideo_active", item);
+        var json = EasyCode.StringToJsonShoppingStreet("from", "buff(4)");
+        UnityCall.Instance.sendEvent("rewardvideo_active", json);
     }
 
     public void Close()
@@ -97,11 +97,11 @@ public class UIDayGet2 : UIBase
             Close();
             return;
         }
-        var ta = DayNightMgr.GetNumber()*2;
-        GameData.Instance.SaveMoney(MoneyType.Gold, ta);
+        var reward = DayNightMgr.GetNumber()*2;
+        GameData.Instance.SaveMoney(MoneyType.Gold, reward);
         UIRoot.Instance.uiMain.TaskGet(false);
         DayNightMgr.DayGot();
-        UIRoot.Instance.uiMoney.Tip(ta.GetLongString());
+        UIRoot.Instance.uiMoney.Tip(reward.GetLongString());
         Close();
     }
 }
