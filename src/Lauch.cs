@@ -18,7 +18,7 @@ public class Lauch : MonoBehaviour
         DOTween.To(() => imagecolor.a, x => imagecolor.a = x, 0f, 1).OnUpdate(() =>
         {
             // The tween changes only the local copy, so the colour is written back each frame.
-            load.color = new Color(imagecolor.r, imagecolor.g, imagecolor.b, imagecolor.a);
+            load.color = imagecolor;
         }).OnComplete(() =>
         {
             operation.allowSceneActivation = true;

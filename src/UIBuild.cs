@@ -30,7 +30,7 @@ public class UIBuild : UIBase
                 GameObject go = GameObject.Instantiate(buildingItem);
                 go.transform.SetParent(grid);
                 go.transform.localScale = Vector3.one;
-                go.gameObject.SetActive(true);
+                go.SetActive(true);
             }
         }
         for (int i = 0; i < houseList.Items.Count; i++)
@@ -106,7 +106,7 @@ public class UIBuild : UIBase
             return;
         }
         // Gold is deducted before the building is generated on the stored plot.
-        GameData.Instance.SaveMoney(MoneyType.Gold, -System.Convert.ToInt64(ProtobufMsg.Instance.house.Items[buildingId].NeedGold));//建筑消耗
+        GameData.Instance.SaveMoney(MoneyType.Gold, -needGold);//建筑消耗
         var ground = curOpenItem;
         ground.buildingId = buildingId;
         PlanMgr.Instance.GenerateBuilding(ground);

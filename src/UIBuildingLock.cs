@@ -55,17 +55,17 @@ public class UIBuildingLock : MonoBehaviour
         item.other[1].GetComponent<Animator>().enabled = false;
     }
 
-    Vector3 tinkerUp=new Vector3(0,15f,0);
+    Vector3 offsetUp=new Vector3(0,15f,0);
     /// <summary>
     /// Follows the plot 15 units above it, converted from world to screen to canvas-local space
     /// each frame.
     /// </summary>
     void UpdatePos()
     {
-        Vector3 screenPos = item.transform.position + tinkerUp;
+        Vector3 screenPos = item.transform.position + offsetUp;
 
         screenPos = Camera.main.WorldToScreenPoint(screenPos);
-        Vector2 result = default(Vector2);
+        Vector2 result;
         RectTransformUtility.ScreenPointToLocalPointInRectangle(PlanMgr.Instance.uiCanvas.transform as RectTransform, screenPos, PlanMgr.Instance.uiCanvas.worldCamera, out result);
        
         screenPos = new Vector3(result.x, result.y);
