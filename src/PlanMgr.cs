@@ -800,7 +800,7 @@ public class PlanMgr : MonoBehaviour
                     int canLevelUp = GetCanLevelNum(grounds[i]);
                     for (int j = 0; j < grounds[i].ui.canLevelUp.Length; j++)
                     {
-                        grounds[i].ui.canLevelUp[j].gameObject.SetActive(canLevelUp > j);
+                        grounds[i].ui.canLevelUp[j].SetActive(canLevelUp > j);
                     }
                 }
             }
@@ -844,7 +844,7 @@ public class PlanMgr : MonoBehaviour
             int canLevelUp2 = GetCanLevelNum(groundList[index]);
             for (int i = 0; i < groundList[index].ui.canLevelUp.Length; i++)
             {
-                groundList[index].ui.canLevelUp[i].gameObject.SetActive(canLevelUp2 > i);
+                groundList[index].ui.canLevelUp[i].SetActive(canLevelUp2 > i);
             }
         }
         else
@@ -888,7 +888,7 @@ public class PlanMgr : MonoBehaviour
         {
             for (int j = 0; j < item.ui.canLevelUp.Length; j++)
             {
-                item.ui.canLevelUp[j].gameObject.SetActive(false);
+                item.ui.canLevelUp[j].SetActive(false);
             }
             OperateInit();
         }
